@@ -459,6 +459,7 @@ public class LANROREX {
 		aKey = aKey.OpenSubKey(sSubKey);
 		if (aKey != null) {
 			string Ret = aKey.GetValue(sEntry, "~~~nope~~~").ToString();
+			aKey.Close();
 			if (!Ret.Equals("~~~nope~~~")) {
 				return Ret;
 			} else {

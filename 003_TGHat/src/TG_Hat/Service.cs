@@ -51,6 +51,7 @@ namespace TG_Hat
 
         public Service(GSThat _lanrorexHat)
         {
+			InitializeComponent();
 			evtLog = new EventLog();
 			evtLog.Log = "Application";
 			evtLog.Source = "TG-HatService";
@@ -199,13 +200,13 @@ namespace TG_Hat
 		class hatMsgEventListener
 		{
 			/// <summary>
-			/// SENT messages are only logged. Otherwise the first device whose IP occurs in the
+			/// Messages other than NewStat status reports are only logged. Otherwise the first device whose IP occurs in the
 			/// text and whose status differs takes the inventory status.
 			/// </summary>
 			public void doActionIfMsgFiredFromHat(object o, clsHat.MyEventArgs e)
 			{
 				string iMsgTxt = e.msgTxt;
-				if (e.msgCls == clsHat.MyEventMsgCls.SENT)
+				if (e.msgCls != clsHat.msgClass.NewStat)
 				{
 					lanrorexHat.dbg("Fired from clsHat: " + iMsgTxt);
 					return;

@@ -1,0 +1,15 @@
+#!/usr/bin/env bash
+# Installs what is missing on a fresh machine, builds all four programs and the stand-ins, runs all tests.
+set -e
+cd "$(dirname "$0")/.."
+need=""
+for p in mono-devel mono-4.0-service libgdiplus xvfb gcc iproute2; do
+    dpkg -s $p >/dev/null 2>&1 || need="$need $p"
+done
+if [ -n "$need" ]; then
+    apt-get update -qq
+    DEBIAN_FRONTEND=noninteractive apt-get install -y -qq $need >/dev/null
+fi
+dotnet build TG-Hat.slnx
+export MONO_IOMAP=all
+xvfb-run -a dotnet test TG-Hat.slnx --no-build
