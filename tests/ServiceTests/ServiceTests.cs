@@ -90,5 +90,79 @@ namespace TG_Hat.Tests {
             StartService();
             TestData.WaitFor(() => TestData.LogSince(log).Contains("TGuard.ini not found"));
         }
+
+        /// <summary>The service's start path up to the action loop, then one core action.</summary>
+        static GSThat Configured() {
+            var gs = new GSThat(string.Empty);
+            gs.initLogging();
+            Assert.Equal(string.Empty, gs.CheckTGHatIni() + gs.CheckTGconfiguration("SERVICE") + gs.ini_readDevices() + gs.ini_readSensors());
+            return gs;
+        }
+
+        static void Action(GSThat gs) {
+            Type core = typeof(Service).Assembly.GetType("TG_Hat.clsCore");
+            core.GetMethod("Action").Invoke(Activator.CreateInstance(core, gs), null);
+        }
+
+        [Fact]
+        public void ActionSettlesGroupPriorityNotInUseStaleReadingsAndYellowAfterRed() {
+            var d = new TestData(TestData.Flashmodes + TestData.Device1 + "[SENSORS]\n"
+                + "T1=G:Green|Ylo:Yellow|Yhi:Yellow|Rlo:Red|Rhi:Red|E:Siren\nT2=G:-|Ylo:-|Yhi:-|Rlo:-|Rhi:-|E:D1R7\n"
+                + "T3=G:-|Ylo:-|Yhi:-|Rlo:-|Rhi:Red|E:-\nT4=G:-|Ylo:-|Yhi:-|Rlo:-|Rhi:-|E:Siren\n");
+            var gs = Configured();
+            d.Tgc("T1", "15/20-");                               // Ylo: Yellow, group A prio 2
+            d.Tgc("T2", "(Err)");                                // E: D1R7, not in use
+            d.Tgc("T3", "OPEN");                                 // Rhi: Red, group A prio 1
+            d.Tgc("T4", "25/20+", DateTime.Now.AddMinutes(-30)); // older than the 10 min poll: E, Siren flashes
+            Action(gs);
+            clsIni last = d.Ini("TG-Hat LastStatus.ini");
+            Assert.Equal("100F00--", d.Ini("TG-Hat ClientInfo.ini").ReadStr("STATUS_FOR_VIRTUALMODE", "Device#1"));
+            Assert.Contains("ON request by \"T1\", but relay with higher priority of same group (A~(by D1R1)) already ON", last.ReadStr("RELAYSTATUS", "D1R2"));
+            Assert.Contains("(Relay not in use)", last.ReadStr("RELAYSTATUS", "D1R7"));
+            Assert.Contains("*** OLD VALUE ***", last.ReadStr("LASTSENSORSTATUS", "T4"));
+            Assert.StartsWith("E ", last.ReadStr("LASTSENSORSTATUS", "T4").Trim());
+
+            d.Tgc("T3", "10/20+");                               // Yhi after Rhi stays Rhi: Red stays on
+            Action(gs);
+            Assert.StartsWith("1", d.Ini("TG-Hat ClientInfo.ini").ReadStr("STATUS_FOR_VIRTUALMODE", "Device#1"));
+            Assert.StartsWith("Rhi", last.ReadStr("LASTSENSORSTATUS", "T3").Trim());
+            Assert.Contains("[upgraded from Yhi]", last.ReadStr("LASTSENSORSTATUS", "T3"));
+        }
+
+        static void BoardNetns(string args) {
+            string dir = AppDomain.CurrentDomain.BaseDirectory;
+            while (!File.Exists(Path.Combine(dir, "stubs", "board-netns.sh"))) dir = Path.GetDirectoryName(dir);
+            Process.Start("bash", "\"" + Path.Combine(dir, "stubs", "board-netns.sh") + "\" " + args).WaitForExit();
+        }
+
+        [Fact]
+        public void RealModeSwitchesTheBoardOnOffFlashAndFlashToOn() {
+            var d = new TestData(TestData.Flashmodes + TestData.Device1 + TestData.Sensors, "10.231.0.2", false);
+            string board = Path.Combine(d.Dir, "board.log");
+            Func<string, bool> boardSays = s => File.Exists(board) && File.ReadAllText(board).Replace("\r", "").Contains(s);
+            BoardNetns("up \"" + board + "\"");
+            try {
+                long log = TestData.LogLength();
+                var svc = StartService();
+                TestData.WaitFor(() => TestData.LogSince(log).Contains("#Setting new relay status [00000000] for 10.231.0.2"));
+
+                d.Tgc("T1", "25/20+");
+                d.Tgc("T2", "OPEN");
+                Poll(d, () => boardSays("Relay 1 ON") && boardSays("Relay 5 FLASH 500 ms on, 500 ms off"));
+
+                // Relay 1 flashes by another hand (the monitor's menu); the service wants it on.
+                new clsHat().SwitchRelayFlashON("10.231.0.2", 75, 1, 300, 300, "admin", "anel");
+                TestData.WaitFor(() => TestData.LogSince(log).Contains("#Setting new relay status [F000F000]"));
+                Poll(d, () => boardSays("Relay 1 FLASH 300 ms on, 300 ms off\nstatus F000F000\nRelay 1 OFF\nstatus 0000F000\nRelay 1 ON"));
+
+                d.Tgc("T1", "RELOK");
+                d.Tgc("T2", "CLOSED");
+                Poll(d, () => boardSays("status 00100000"));
+                Assert.Contains("Switching Relay D1R5 to [OFF] from [ON-flash]", TestData.LogSince(log));
+                Invoke(svc, "OnStop");
+            } finally {
+                BoardNetns("down");
+            }
+        }
     }
 }
