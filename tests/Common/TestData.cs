@@ -1,4 +1,5 @@
 using System;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Threading;
@@ -37,6 +38,28 @@ namespace TG_Hat.Tests {
                 "[TgFiles]\nTgPath=" + Dir + "\\Thermoguard Data\\rvr\\\n[Poll]\nPollMode=0\nPollIntervalMin=10\n");
             File.WriteAllText(FnIni, "[DASHBOARD]\nVirtualMode=" + (virtualMode ? "1" : "0") + "\n" + hatIni.Replace("IPADDR", ip));
             Environment.SetEnvironmentVariable("ProgramData", Dir);
+        }
+
+        public static string RepoRoot {
+            get {
+                string dir = AppDomain.CurrentDomain.BaseDirectory;
+                while (!File.Exists(Path.Combine(dir, "stubs", "board-netns.sh"))) dir = Path.GetDirectoryName(dir);
+                return dir;
+            }
+        }
+
+        /// <summary>Runs a script or stand-in of stubs/ and waits for it.</summary>
+        public static void Stub(string file, string args) {
+            string path = Path.Combine(RepoRoot, file);
+            var p = Process.Start(path.EndsWith(".exe") ? "mono" : "bash", "\"" + path + "\" " + args);
+            p.WaitForExit();
+        }
+
+        /// <summary>The main program's TGuard.scx with these sensors (label;location;lo;hi;source).</summary>
+        public void Scx(params string[] sensors) {
+            string list = Path.Combine(Dir, "sensors.txt");
+            File.WriteAllLines(list, sensors);
+            Stub("bin/HostStubs.exe", "scx \"" + list + "\"");
         }
 
         /// <summary>Writes one reading as the main program's poll does.</summary>

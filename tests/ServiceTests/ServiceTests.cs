@@ -129,18 +129,12 @@ namespace TG_Hat.Tests {
             Assert.Contains("[upgraded from Yhi]", last.ReadStr("LASTSENSORSTATUS", "T3"));
         }
 
-        static void BoardNetns(string args) {
-            string dir = AppDomain.CurrentDomain.BaseDirectory;
-            while (!File.Exists(Path.Combine(dir, "stubs", "board-netns.sh"))) dir = Path.GetDirectoryName(dir);
-            Process.Start("bash", "\"" + Path.Combine(dir, "stubs", "board-netns.sh") + "\" " + args).WaitForExit();
-        }
-
         [Fact]
         public void RealModeSwitchesTheBoardOnOffFlashAndFlashToOn() {
             var d = new TestData(TestData.Flashmodes + TestData.Device1 + TestData.Sensors, "10.231.0.2", false);
             string board = Path.Combine(d.Dir, "board.log");
             Func<string, bool> boardSays = s => File.Exists(board) && File.ReadAllText(board).Replace("\r", "").Contains(s);
-            BoardNetns("up \"" + board + "\"");
+            TestData.Stub("stubs/board-netns.sh", "up \"" + board + "\"");
             try {
                 long log = TestData.LogLength();
                 var svc = StartService();
@@ -161,7 +155,7 @@ namespace TG_Hat.Tests {
                 Assert.Contains("Switching Relay D1R5 to [OFF] from [ON-flash]", TestData.LogSince(log));
                 Invoke(svc, "OnStop");
             } finally {
-                BoardNetns("down");
+                TestData.Stub("stubs/board-netns.sh", "down");
             }
         }
     }

@@ -1400,7 +1400,8 @@ namespace TG_Hat
 
     private void cmbSensLabel_SelectedIndexChanged(object sender, EventArgs e)
     {
-      if (bLoading) return;
+      // Mono fires this with no selection when the selected item is removed (delete).
+      if (bLoading || cmbSensLabel.SelectedIndex < 0) return;
 
       // Clicking Delete gives btnDelSensor focus, so the selection change during a delete skips
       // the prompt for the label being removed.
@@ -1603,7 +1604,8 @@ namespace TG_Hat
 
     private void cmbTwrLabel_SelectedIndexChanged(object sender, EventArgs e)
     {
-      if (bLoading) return;
+      // Mono fires this with no selection when the selected item is removed (delete).
+      if (bLoading || cmbTwrLabel.SelectedIndex < 0) return;
       lanrorexST.dTowerDefs.TryGetValue(cmbTwrLabel.Text, out LANROREX_ST.aTower twr);
       txtTwrComment.Text = twr.comment;
       //-------fill cmb----------

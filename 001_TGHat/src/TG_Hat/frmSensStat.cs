@@ -314,7 +314,7 @@ namespace TG_Hat
         {
             // With a UNC ini path, the scx path is rebuilt on that server, replacing lanrorexHat.fnSCX.
             if (LANROREX.isUncPath(lanrorexHat.fnHatIni))
-                lanrorexHat.fnSCX = @"\\" + LANROREX.getSvrNameFromUNC(lanrorexHat.fnHatIni) + @"\Sytefen Data\TGuard.scx";
+                lanrorexHat.fnSCX = @"\\" + LANROREX.getSvrNameFromUNC(lanrorexHat.fnHatIni) + @"\Thermoguard Data\TGuard.scx";
             if (!File.Exists(lanrorexHat.fnSCX))
             {
                 MessageBox.Show(lanrorexHat.fnSCX + " not found.", "Error", 
