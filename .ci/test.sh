@@ -12,4 +12,5 @@ if [ -n "$need" ]; then
 fi
 dotnet build TG-Hat.slnx
 export MONO_IOMAP=all
-xvfb-run -a dotnet test TG-Hat.slnx --no-build
+# -m:1: one test project at a time, since several use the board namespace and UDP port 77
+xvfb-run -a dotnet test TG-Hat.slnx --no-build -m:1

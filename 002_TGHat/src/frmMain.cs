@@ -797,7 +797,7 @@ namespace TG_Hat
         private void mnuONflash_Click(object sender, EventArgs e)
         {
             int relNo = Convert.ToInt32(((sender as ToolStripMenuItem).GetCurrentParent() as ContextMenuStrip).SourceControl.Name.Substring(4, 1));
-            hat.SwitchRelayFlashON(lanrorexHat.dDevices[devNo].IP, lanrorexHat.dDevices[devNo].UDPPortSend, relNo, (int)lanrorexHat.dDevices[devNo].arrRelays[relNo].relFlashmode.msON, (int)lanrorexHat.dDevices[devNo].arrRelays[relNo].relFlashmode.msOFF, lanrorexHat.dDevices[devNo].usr, lanrorexHat.dDevices[devNo].pwd);
+            hat.SwitchRelayFlashON(lanrorexHat.dDevices[devNo].IP, lanrorexHat.dDevices[devNo].UDPPortSend, relNo, lanrorexHat.dDevices[devNo].arrRelays[relNo].relFlashmode.msON, lanrorexHat.dDevices[devNo].arrRelays[relNo].relFlashmode.msOFF, lanrorexHat.dDevices[devNo].usr, lanrorexHat.dDevices[devNo].pwd);
         }
 
         private void mnuONOFF_Click(object sender, EventArgs e)
@@ -825,7 +825,7 @@ namespace TG_Hat
 
         private void mnuShowLastLog_Click(object sender, EventArgs e)
         {
-            string str = lanrorexHat.iniClientInfo.ReadStr("LOGFILES", "EVDEFEN-HatService", null, 0xff, true);
+            string str = lanrorexHat.iniClientInfo.ReadStr("LOGFILES", GSThat.cSvcName, null, 0xff, true);
             string str2 = LANROREX.StartProgr(lanrorexHat.iniClientInfo.ReadStr("LOGVIEWER", "App", null, 0xff, true), LANROREX.quot(str), -2);
             // A non-empty result from StartProgr is shown as an error text.
             if (!string.IsNullOrEmpty(str2))
@@ -983,7 +983,7 @@ namespace TG_Hat
         {
             public void doActionIfEventFired(object o, clsHat.MyEventArgs e)
             {
-                if (e.msgCls == clsHat.eMsgCls.statusInfo)
+                if (e.msgCls == clsHat.msgClass.NewStat)
                 {
                     frmMain.RcvdNewStatus(e.msgTxt);
                 }

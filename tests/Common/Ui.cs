@@ -62,6 +62,15 @@ namespace TG_Hat.Tests {
             Assert.True(cond(), "condition not met in time");
         }
 
+        /// <summary>Acts on the control through the X server as the user does, e.g. "click 3" or
+        /// "key ctrl+c" (without a window manager X focus follows the pointer).</summary>
+        public static void Xdo(Control ctl, string action) {
+            ctl.Focus();
+            var p = ctl.PointToScreen(new System.Drawing.Point(ctl.Width / 2, ctl.Height / 2));
+            Process.Start("xdotool", "mousemove " + p.X + " " + p.Y + " " + action).WaitForExit();
+            Pump(300);
+        }
+
         public static T Get<T>(object o, string name) {
             for (Type t = o.GetType(); t != null; t = t.BaseType) {
                 FieldInfo f = t.GetField(name, Any);

@@ -39,14 +39,6 @@ namespace TG_Hat.Tests {
         string Ini(string sect, string key) { return d.Ini("TG-Hat.ini").ReadStr(sect, key, null, 255, false); }
         T Rel<T>(int relNo, string name) { return Ui.Get<T>(Ctl<Array>("relCtls").GetValue(relNo), name); }
 
-        /// <summary>Types a key chord into the control, as the user does (X focus follows the pointer).</summary>
-        static void Keys(Control ctl, string chord) {
-            ctl.Focus();
-            var p = ctl.PointToScreen(new System.Drawing.Point(ctl.Width / 2, ctl.Height / 2));
-            System.Diagnostics.Process.Start("xdotool", "mousemove " + p.X + " " + p.Y + " key " + chord).WaitForExit();
-            Ui.Pump(300);
-        }
-
         void Leave(string handler, TextBox txt, string text) {
             txt.Text = text;
             Ui.Call(dash, handler, txt, EventArgs.Empty);
@@ -155,10 +147,10 @@ namespace TG_Hat.Tests {
             Ui.Call(dash, "btnSaveSensor_Click");
             Assert.Contains("G:Siren ", Ini("SENSORS", "T1"));
 
-            Keys(lbl, "ctrl+c");
+            Ui.Xdo(lbl, "key ctrl+c");
             lbl.SelectedIndex = 1;
             Ui.Pump();
-            Keys(lbl, "ctrl+v");
+            Ui.Xdo(lbl, "key ctrl+v");
             Assert.StartsWith("G:Siren      | Ylo:Yellow ", Ini("SENSORS", "T2").Trim());
 
             Ctl<Button>("btnDelSensor").Focus();
@@ -237,6 +229,40 @@ namespace TG_Hat.Tests {
             Ctl<CheckBox>("chkVIRTUALMODE").Checked = false;
             Ui.Call(dash, "btnSaveVIRTUALMODE_Click");
             Assert.Equal("0", Ini("DASHBOARD", "VirtualMode"));
+        }
+
+        /// <summary>The command line of the running program, or null.</summary>
+        static string[] Running(string exe) {
+            foreach (string dir in Directory.GetDirectories("/proc")) {
+                try {
+                    string[] args = File.ReadAllText(Path.Combine(dir, "cmdline")).TrimEnd('\0').Split('\0');
+                    if (args.Length > 1 && args[1].EndsWith("/" + exe)) return args;
+                } catch (Exception) { }
+            }
+            return null;
+        }
+
+        [Fact]
+        public void StartMonitorStartsTheMonitorWithTheIniFolderAndDeviceNumber() {
+            Open();
+            string exePath = Ui.Get<GSThat>(dash, "lanrorexHat").exePath;
+            File.Delete(Path.Combine(exePath, "TG-HatMon.exe"));
+            Ui.Call(dash, "btnLaunchMon_Click");
+            ui.Said(Path.Combine(exePath, "TG-HatMon.exe") + "\r\nnot found.");
+
+            foreach (string f in new[] { "TG-HatMon.exe", "TG-HatMon.exe.config" }) {
+                File.Copy(Path.Combine(TestData.RepoRoot, "bin", f), Path.Combine(exePath, f), true);
+            }
+            File.Delete(Path.Combine(exePath, "TG-HatMon.config"));
+            Ui.Call(dash, "btnLaunchMon_Click");
+            string[] args = null;
+            string log = Path.Combine(d.Dir, "Thermoguard Hat Data", "log", "TG-HatMon.log");
+            try {
+                TestData.WaitFor(() => (args = Running("TG-HatMon.exe")) != null && File.Exists(log) && File.ReadAllText(log).Contains("IP:[127.0.0.2]"));
+                Assert.Equal(new[] { Path.GetDirectoryName(d.FnIni), "2" }, args.Skip(2));
+            } finally {
+                System.Diagnostics.Process.Start("pkill", "-f TG-HatMon.exe").WaitForExit();
+            }
         }
     }
 }
