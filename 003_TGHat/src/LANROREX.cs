@@ -81,6 +81,19 @@ public class LANROREX {
         }
     }
 
+    public static string callerInfo(bool withFile, int skipFrames, bool withLine) {
+        // Frame 0 is this method and frame 1 the method asking, so its caller is frame 2.
+        var frame = new StackFrame(skipFrames + 2, true);
+        string s = frame.GetMethod() == null ? "?" : frame.GetMethod().Name;
+        if (withFile) {
+            s = Path.GetFileName(frame.GetFileName()) + ":" + s;
+        }
+        if (withLine) {
+            s += ":" + frame.GetFileLineNumber();
+        }
+        return "[" + s + "] ";
+    }
+
     public static string quot(string s) {
         return "\"" + s + "\"";
     }

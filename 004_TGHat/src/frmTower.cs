@@ -75,7 +75,7 @@ namespace TG_Hat
             lanrorexHat = _lanrorexHat;
             if (!lanrorexST.dTowerDefs.TryGetValue(_STlabel, out ST))
             {
-                MessageBox.Show(LANROREX.quot(_STlabel) + " is not defined in EVDEFEN-Hat.ini", "Error", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                MessageBox.Show(LANROREX.quot(_STlabel) + " is not defined in " + GSThat.cIniName, "Error", MessageBoxButtons.OK, MessageBoxIcon.Hand);
                 Environment.Exit(-1);
             }
             if (ST.numLEDsInTwr == 0)
@@ -270,6 +270,9 @@ namespace TG_Hat
             clrOldSettings();
             CreateTower();
             readSettings();
+            // Mono raises Shown inside CreateTower's Show(), before the settings are read: the
+            // saved position and size are applied once more when Load is done.
+            BeginInvoke(new EventHandler(frmTower_Shown), this, EventArgs.Empty);
             toolTip1.ToolTipTitle =  fMain.Text;
 
             if (!lanrorexHat.VIRTUALMODE)
@@ -473,7 +476,7 @@ namespace TG_Hat
 
         private void mnuShowLastLog_Click(object sender, EventArgs e)
         {
-            string fPath = lanrorexHat.iniClientInfo.ReadStr("LOGFILES", "EVDEFEN-HatService", null, 255, true);
+            string fPath = lanrorexHat.iniClientInfo.ReadStr("LOGFILES", GSThat.cSvcName, null, 255, true);
             string err = LANROREX.StartProgr(lanrorexHat.iniClientInfo.ReadStr("LOGVIEWER", "App", null, 255, true), LANROREX.quot(fPath), -2);
             if (!String.IsNullOrEmpty(err))
             {
@@ -540,7 +543,7 @@ namespace TG_Hat
             public void doActionIfMsgFiredFromHat(object o, clsHat.MyEventArgs e)
             {
                 string msg = e.msgTxt;
-                if (e.msgCls != clsHat.msgClass.INVENTORY)
+                if (e.msgCls != clsHat.msgClass.NewStat)
                     return;
                 for (int devNo = 1; devNo < lanrorexHat.dDevices.Count; devNo++)
                 {

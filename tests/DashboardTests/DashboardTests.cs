@@ -242,26 +242,28 @@ namespace TG_Hat.Tests {
             return null;
         }
 
-        [Fact]
-        public void StartMonitorStartsTheMonitorWithTheIniFolderAndDeviceNumber() {
+        [Theory]
+        [InlineData("btnLaunchMon_Click", "TG-HatMon", "2")]
+        [InlineData("btnLaunchTwrMon_Click", "TG-HatTowerMon", "Tower1")]
+        public void StartMonitorStartsTheMonitorWithTheIniFolderAndTheShownDeviceOrTower(string button, string program, string arg) {
             Open();
             string exePath = Ui.Get<GSThat>(dash, "lanrorexHat").exePath;
-            File.Delete(Path.Combine(exePath, "TG-HatMon.exe"));
-            Ui.Call(dash, "btnLaunchMon_Click");
-            ui.Said(Path.Combine(exePath, "TG-HatMon.exe") + "\r\nnot found.");
+            File.Delete(Path.Combine(exePath, program + ".exe"));
+            Ui.Call(dash, button);
+            ui.Said(Path.Combine(exePath, program + ".exe") + "\r\nnot found.");
 
-            foreach (string f in new[] { "TG-HatMon.exe", "TG-HatMon.exe.config" }) {
-                File.Copy(Path.Combine(TestData.RepoRoot, "bin", f), Path.Combine(exePath, f), true);
+            foreach (string f in new[] { ".exe", ".exe.config" }) {
+                File.Copy(Path.Combine(TestData.RepoRoot, "bin", program + f), Path.Combine(exePath, program + f), true);
             }
-            File.Delete(Path.Combine(exePath, "TG-HatMon.config"));
-            Ui.Call(dash, "btnLaunchMon_Click");
+            File.Delete(Path.Combine(exePath, program + ".config"));
+            Ui.Call(dash, button);
             string[] args = null;
-            string log = Path.Combine(d.Dir, "Thermoguard Hat Data", "log", "TG-HatMon.log");
+            string log = Path.Combine(d.Dir, "Thermoguard Hat Data", "log", program + ".log");
             try {
-                TestData.WaitFor(() => (args = Running("TG-HatMon.exe")) != null && File.Exists(log) && File.ReadAllText(log).Contains("IP:[127.0.0.2]"));
-                Assert.Equal(new[] { Path.GetDirectoryName(d.FnIni), "2" }, args.Skip(2));
+                TestData.WaitFor(() => (args = Running(program + ".exe")) != null && File.Exists(log) && File.ReadAllText(log).Contains("IP:[127.0.0.2]"));
+                Assert.Equal(new[] { Path.GetDirectoryName(d.FnIni), arg }, args.Skip(2));
             } finally {
-                System.Diagnostics.Process.Start("pkill", "-f TG-HatMon.exe").WaitForExit();
+                System.Diagnostics.Process.Start("pkill", "-f " + program + ".exe").WaitForExit();
             }
         }
     }
