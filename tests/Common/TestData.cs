@@ -62,6 +62,19 @@ namespace TG_Hat.Tests {
             Stub("bin/HostStubs.exe", "scx \"" + list + "\"");
         }
 
+        /// <summary>
+        /// The service's log path in ClientInfo ini as the service writes it, and a log viewer
+        /// that writes the file name it was given to the returned file.
+        /// </summary>
+        public string LogViewer(string logPath) {
+            string viewer = Path.Combine(Dir, "viewer.sh"), viewed = Path.Combine(Dir, "viewed.txt");
+            File.WriteAllText(viewer, "#!/bin/sh\necho \"$1\" > \"" + viewed + "\"\n");
+            Process.Start("chmod", "+x \"" + viewer + "\"").WaitForExit();
+            Ini("TG-Hat ClientInfo.ini").WriteStr("LOGFILES", "TG-HatService", logPath);
+            Ini("TG-Hat ClientInfo.ini").WriteStr("LOGVIEWER", "App", viewer);
+            return viewed;
+        }
+
         /// <summary>Writes one reading as the main program's poll does.</summary>
         public void Tgc(string label, string reading, DateTime? at = null) {
             File.WriteAllText(Path.Combine(TgcDir, label + ".tgc"), (at ?? DateTime.Now).ToString(LANROREX.myDTformat) + "\t" + reading + "\r\n");

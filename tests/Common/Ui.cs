@@ -36,7 +36,11 @@ namespace TG_Hat.Tests {
             timer.Start();
         }
 
+        /// <summary>Closes every form the test left open (answering No to their questions).</summary>
         public void Dispose() {
+            Answer = DialogResult.No;
+            foreach (Form f in Application.OpenForms.Cast<Form>().ToList()) f.Close();
+            Pump(100);
             timer.Dispose();
         }
 

@@ -22,9 +22,6 @@ namespace TG_Hat.Tests {
         }
 
         public void Dispose() {
-            ui.Answer = DialogResult.No;
-            foreach (Form f in Application.OpenForms.Cast<Form>().ToList()) f.Close();
-            Ui.Pump(100);
             ui.Dispose();
         }
 

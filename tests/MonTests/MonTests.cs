@@ -13,8 +13,6 @@ namespace TG_Hat.Tests {
         string board;
 
         public void Dispose() {
-            foreach (Form f in Application.OpenForms.Cast<Form>().ToList()) f.Close();
-            Ui.Pump(100);
             ui.Dispose();
             if (board != null) TestData.Stub("stubs/board-netns.sh", "down");
         }
@@ -107,12 +105,7 @@ namespace TG_Hat.Tests {
         public void TheMenuOpensRelayStatusInfoLastSensorStatusAndTheServiceLog() {
             d = new TestData(TestData.Flashmodes + TestData.Device1 + TestData.Sensors);
             d.Scx("T1;Server room;15;25;192.0.2.11");
-            string viewer = Path.Combine(d.Dir, "viewer.sh"), viewed = Path.Combine(d.Dir, "viewed.txt");
-            File.WriteAllText(viewer, "#!/bin/sh\necho \"$1\" > \"" + viewed + "\"\n");
-            Process.Start("chmod", "+x \"" + viewer + "\"").WaitForExit();
-            clsIni client = d.Ini("TG-Hat ClientInfo.ini");
-            client.WriteStr("LOGFILES", "TG-HatService", "/var/log/tghat/TG-HatService.log");
-            client.WriteStr("LOGVIEWER", "App", viewer);
+            string viewed = d.LogViewer("/var/log/tghat/TG-HatService.log");
             frmMain f = Open(d);
 
             Ui.Call(f, "mnuRelayStatusInfo_Click");

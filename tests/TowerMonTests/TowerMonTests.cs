@@ -16,8 +16,6 @@ namespace TG_Hat.Tests {
         LANROREX_ST st;
 
         public void Dispose() {
-            foreach (Form f in Application.OpenForms.Cast<Form>().ToList()) f.Close();
-            Ui.Pump(100);
             ui.Dispose();
         }
 
@@ -80,11 +78,7 @@ namespace TG_Hat.Tests {
             d.Scx("T1;Server room;15;25;192.0.2.11");
             d.Ini("TG-Hat ClientInfo.ini").WriteStr("STATUS_FOR_VIRTUALMODE", "Device#1", "10000000");
             d.Ini("TG-Hat LastStatus.ini").WriteStr("RELAYSTATUS", "D1R1", "| Red | - | A-1 | 1 | by \"T1\"");
-            string viewer = Path.Combine(d.Dir, "viewer.sh"), viewed = Path.Combine(d.Dir, "viewed.txt");
-            File.WriteAllText(viewer, "#!/bin/sh\necho \"$1\" > \"" + viewed + "\"\n");
-            Process.Start("chmod", "+x \"" + viewer + "\"").WaitForExit();
-            d.Ini("TG-Hat ClientInfo.ini").WriteStr("LOGFILES", "TG-HatService", "/var/log/tghat/TG-HatService.log");
-            d.Ini("TG-Hat ClientInfo.ini").WriteStr("LOGVIEWER", "App", viewer);
+            string viewed = d.LogViewer("/var/log/tghat/TG-HatService.log");
             frmTower f = Open();
 
             Ui.Call(f, "mnuTowerInfo_Click");
