@@ -48,18 +48,20 @@ namespace TG_Hat.Tests {
             d.Tgc("T1", "25/20+");
             d.Tgc("T2", "OPEN");
             var svc = StartService();
-            TestData.WaitFor(() => TestData.LogSince(log).Contains("2 sensors read from ini"));
+            try {
+                TestData.WaitFor(() => TestData.LogSince(log).Contains("2 sensors read from ini"));
 
-            Poll(d, () => !string.IsNullOrEmpty(d.Ini("TG-Hat ClientInfo.ini").ReadStr("STATUS_FOR_VIRTUALMODE", "Device#1")));
+                Poll(d, () => !string.IsNullOrEmpty(d.Ini("TG-Hat ClientInfo.ini").ReadStr("STATUS_FOR_VIRTUALMODE", "Device#1")));
 
-            // T1 Rhi switches Red (no flash) on, T2 Rhi makes White flash; D1R7/8 are not in use.
-            Assert.Equal("1000F0--", d.Ini("TG-Hat ClientInfo.ini").ReadStr("STATUS_FOR_VIRTUALMODE", "Device#1"));
-            clsIni last = d.Ini("TG-Hat LastStatus.ini");
-            Assert.StartsWith("Rhi | ", last.ReadStr("LASTSENSORSTATUS", "T1").Trim());
-            Assert.Contains("| 1 | by \"T1\"", last.ReadStr("RELAYSTATUS", "D1R1"));
-            Assert.Contains("| F | by \"T2\"", last.ReadStr("RELAYSTATUS", "D1R5", null, 255, false));
-
-            Invoke(svc, "OnStop");
+                // T1 Rhi switches Red (no flash) on, T2 Rhi makes White flash; D1R7/8 are not in use.
+                Assert.Equal("1000F0--", d.Ini("TG-Hat ClientInfo.ini").ReadStr("STATUS_FOR_VIRTUALMODE", "Device#1"));
+                clsIni last = d.Ini("TG-Hat LastStatus.ini");
+                Assert.StartsWith("Rhi | ", last.ReadStr("LASTSENSORSTATUS", "T1").Trim());
+                Assert.Contains("| 1 | by \"T1\"", last.ReadStr("RELAYSTATUS", "D1R1"));
+                Assert.Contains("| F | by \"T2\"", last.ReadStr("RELAYSTATUS", "D1R5", null, 255, false));
+            } finally {
+                Invoke(svc, "OnStop");
+            }
             Assert.Contains("OnStop <..", TestData.LogSince(log));
         }
 
@@ -135,9 +137,10 @@ namespace TG_Hat.Tests {
             string board = Path.Combine(d.Dir, "board.log");
             Func<string, bool> boardSays = s => File.Exists(board) && File.ReadAllText(board).Replace("\r", "").Contains(s);
             TestData.Stub("stubs/board-netns.sh", "up \"" + board + "\"");
+            Service svc = null;
             try {
                 long log = TestData.LogLength();
-                var svc = StartService();
+                svc = StartService();
                 TestData.WaitFor(() => TestData.LogSince(log).Contains("#Setting new relay status [00000000] for 10.231.0.2"));
 
                 d.Tgc("T1", "25/20+");
@@ -153,8 +156,9 @@ namespace TG_Hat.Tests {
                 d.Tgc("T2", "CLOSED");
                 Poll(d, () => boardSays("status 00100000"));
                 Assert.Contains("Switching Relay D1R5 to [OFF] from [ON-flash]", TestData.LogSince(log));
-                Invoke(svc, "OnStop");
             } finally {
+                // Stopped before the board's namespace goes, so that no later poll reaches for it.
+                if (svc != null) Invoke(svc, "OnStop");
                 TestData.Stub("stubs/board-netns.sh", "down");
             }
         }
