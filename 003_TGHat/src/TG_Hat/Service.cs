@@ -200,8 +200,9 @@ namespace TG_Hat
 		class hatMsgEventListener
 		{
 			/// <summary>
-			/// Messages other than NewStat status reports are only logged. Otherwise the first device whose IP occurs in the
-			/// text and whose status differs takes the inventory status.
+			/// Messages other than NewStat status reports are only logged. Otherwise the first
+			/// device whose IP occurs in the text and whose status differs takes the inventory
+			/// status.
 			/// </summary>
 			public void doActionIfMsgFiredFromHat(object o, clsHat.MyEventArgs e)
 			{
