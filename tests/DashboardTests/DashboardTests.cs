@@ -114,6 +114,17 @@ namespace TG_Hat.Tests {
             Assert.Equal(string.Empty, Ini("DEVICE3", "IP"));
             Assert.Contains("Rlo:- ", Ini("SENSORS", "T1"));
             Assert.StartsWith("- ", Ini("TOWERS", "Tower1").Trim());
+
+            // The former #3, now #2, still holds D3R1...D3R8: the next new device must not take them.
+            ui.Messages.Clear();
+            Ui.Call(dash, "btnAddDev_Click");
+            Assert.Empty(ui.Messages);
+            Assert.Equal("127.0.0.3:75,77,admin,anel", Ini("DEVICE3", "IP"));
+            Assert.StartsWith("- | D3R1 ", Ini("DEVICE2", "R1"));
+            Assert.StartsWith("- | D4R1 ", Ini("DEVICE3", "R1"));
+            var gs = new GSThat(d.FnIni);
+            Assert.Equal(string.Empty, gs.CheckTGHatIni() + gs.ini_readDevices());
+            Assert.Equal(3, gs.devCount());
         }
 
         [Fact]
@@ -150,9 +161,12 @@ namespace TG_Hat.Tests {
             Ui.Xdo(lbl, "key ctrl+v");
             Assert.StartsWith("G:Siren      | Ylo:Yellow ", Ini("SENSORS", "T2").Trim());
 
-            Ctl<Button>("btnDelSensor").Focus();
-            Ui.Call(dash, "btnDelSensor_Click");
+            // T2 chosen anew, then a click that leaves the focus on the list, as the shortcut of "D&elete" does.
+            lbl.SelectedIndex = 0;
+            lbl.SelectedIndex = 1;
+            Ctl<Button>("btnDelSensor").PerformClick();
             Assert.Equal(string.Empty, Ini("SENSORS", "T2"));
+            Assert.Equal("T1", lbl.Text);
 
             ui.OnDialog = f => {
                 foreach (ListViewItem item in Ui.Get<ListView>(f, "lstView").Items) item.Checked = item.Text != "T2";
@@ -215,7 +229,8 @@ namespace TG_Hat.Tests {
             Ui.Call(dash, "btnSaveTwr_Click");
             Assert.StartsWith("Green ", Ini("TOWERS", "Tower2").Trim());
 
-            Ui.Call(dash, "btnDelTwr_Click");
+            // A click does nothing on a disabled button: Delete must be enabled with two towers.
+            Ctl<Button>("btnDelTwr").PerformClick();
             Assert.Equal(string.Empty, Ini("TOWERS", "Tower2"));
             Assert.NotEqual(string.Empty, Ini("TOWERS", "Tower1"));
         }

@@ -4,6 +4,7 @@ using System.IO;
 using System.ServiceProcess;
 using System.Windows.Forms;
 using System;
+using System.Linq;
 using System.Text;
 using System.Runtime.InteropServices;
 using System.Text.RegularExpressions;
@@ -820,15 +821,21 @@ namespace TG_Hat
       int devNoNew = lanrorexHat.devCount() + 1;
       objNew.comment = "My comment for device #" + devNoNew.ToString();
       objNew.IP = "127.0.0." + devNoNew.ToString();
+      // AdjustDevNos renumbers only the section headers, so a device moved down by a delete may
+      // still use the default names of its former number: the new names take the first number n
+      // for which no relay's label or group contains "D<n>R".
+      int nameNo = devNoNew;
+      while (lanrorexHat.dDevices.Values.Any(dev => dev != null && dev.arrRelays.Skip(1).Any(r =>
+        (r.relVerbName + " " + r.relGroupName).ToUpper().Contains("D" + nameNo.ToString() + "R")))) nameNo++;
       for (int i = 1; i <= 8; i++)
       {
-        // New relays get "D<dev>R<relay>", e.g. D3R5, as name, group and label. Each therefore
-        // starts as a unique label in its own group, and with prio 0 gives a unique Group-Prio
-        // such as "D3R5-0".
-        string rn = "D" + devNoNew.ToString() + "R" + i.ToString();
+        // New relays get "D<n>R<relay>", e.g. D3R5, as group and label, and "D<dev>R<relay>" as
+        // name. Each therefore starts as a unique label in its own group, and with prio 0 gives
+        // a unique Group-Prio such as "D3R5-0".
+        string rn = "D" + nameNo.ToString() + "R" + i.ToString();
         GSThat.aRelay relAry = new GSThat.aRelay()
         {
-          relName = rn,
+          relName = "D" + devNoNew.ToString() + "R" + i.ToString(),
           relCol = lanrorexHat.dColors["-"],
           relFlashmode = lanrorexHat.dFlashmodes["-"],
           relGroupName = rn,
@@ -1403,7 +1410,7 @@ namespace TG_Hat
       // Mono fires this with no selection when the selected item is removed (delete).
       if (bLoading || cmbSensLabel.SelectedIndex < 0) return;
 
-      // Clicking Delete gives btnDelSensor focus, so the selection change during a delete skips
+      // Delete clears previousSelectedSensLabel, so the selection change during a delete skips
       // the prompt for the label being removed.
       if (!btnDelSensor.Focused)                                //maybe triggered by device/relay name change -> option for save
         askSaveSensorChanges(previousSelectedSensLabel);        //shows yes/no invitation, coming from this function -> no action on no!
@@ -1486,6 +1493,9 @@ namespace TG_Hat
       int selIdx = cmbSensLabel.SelectedIndex;                          //internal property of combo box
       string label = cmbSensLabel.Text;
       lanrorexHat.ini.WriteStr("SENSORS", label, null);
+      // Cleared as saveSensorCore does, so that the selection handler does not prompt for the
+      // sensor removed here, whatever has the focus.
+      previousSelectedSensLabel = string.Empty;
       cmbSensLabel.Items.Remove(label);
       lanrorexHat.dSensors.Remove(label);
       //---------adapt selected item-----------------------
@@ -1827,6 +1837,7 @@ namespace TG_Hat
       cmbTwrLabel.SelectedIndex = cmbTwrLabel.Items.Count - 1;
       //----------save--new-tower------------
       lanrorexST.ini_saveTowerDef(newLabel);
+      btnDelTwr.Enabled = (lanrorexST.twrCount() > 1);
     }
 
     private void btnSaveTwr_Click(object sender, EventArgs e)
