@@ -12,25 +12,16 @@ namespace TG_Hat
     {
         private GSThat lanrorexHat;
         private GSThat.clsDevice dev;
-        private TextBox txtInfo = new TextBox();
-        private Timer timRefresh = new Timer();
+        // --- controls ---
+        private System.Windows.Forms.TextBox txtInfo;
+        private System.Windows.Forms.Timer timRefresh;
 
         public frmRelInfo(GSThat _lanrorexHat, GSThat.clsDevice _dev)
         {
+            InitializeComponent();
             lanrorexHat = _lanrorexHat;
             dev = _dev;
             Text = GSThat.cRelInfoTitle + dev.Number.ToString();
-            txtInfo.Multiline = true;
-            txtInfo.ReadOnly = true;
-            txtInfo.WordWrap = false;
-            txtInfo.Font = new Font(FontFamily.GenericMonospace, 9F);
-            txtInfo.Dock = DockStyle.Fill;
-            Controls.Add(txtInfo);
-            ClientSize = new Size(GSTgraph.cp(this, 760), GSTgraph.cp(this, 190));
-            timRefresh.Interval = 1000;
-            timRefresh.Tick += (s, e) => RefreshInfo();
-            Load += (s, e) => { RefreshInfo(); timRefresh.Enabled = true; };
-            FormClosed += (s, e) => timRefresh.Dispose();
         }
 
         private void RefreshInfo()
@@ -51,6 +42,52 @@ namespace TG_Hat
                 txt += "Final Device #" + dev.Number + ": " + lanrorexHat.iniLastStatus.ReadStr(GSThat.secRelStat, "Final Device #" + dev.Number, null, 255, false);
             }
             if (txtInfo.Text != txt) txtInfo.Text = txt;
+        }
+
+        private void timRefresh_Tick(object sender, EventArgs e)
+        {
+            RefreshInfo();
+        }
+
+        private void frmRelInfo_Load(object sender, EventArgs e)
+        {
+            RefreshInfo();
+            timRefresh.Enabled = true;
+        }
+
+        private void frmRelInfo_FormClosed(object sender, FormClosedEventArgs e)
+        {
+            timRefresh.Dispose();
+        }
+
+        private void InitializeComponent()
+        {
+            this.txtInfo = new System.Windows.Forms.TextBox();
+            this.timRefresh = new System.Windows.Forms.Timer();
+            this.SuspendLayout();
+            // 
+            // txtInfo
+            // 
+            this.txtInfo.Multiline = true;
+            this.txtInfo.ReadOnly = true;
+            this.txtInfo.WordWrap = false;
+            this.txtInfo.Font = new System.Drawing.Font(System.Drawing.FontFamily.GenericMonospace, 9F);
+            this.txtInfo.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.txtInfo.Name = "txtInfo";
+            // 
+            // timRefresh
+            // 
+            this.timRefresh.Interval = 1000;
+            this.timRefresh.Tick += new System.EventHandler(this.timRefresh_Tick);
+            // 
+            // frmRelInfo
+            // 
+            this.Controls.Add(this.txtInfo);
+            this.ClientSize = new System.Drawing.Size(GSTgraph.cp(this, 760), GSTgraph.cp(this, 190));
+            this.Name = "frmRelInfo";
+            this.Load += new System.EventHandler(this.frmRelInfo_Load);
+            this.FormClosed += new System.Windows.Forms.FormClosedEventHandler(this.frmRelInfo_FormClosed);
+            this.ResumeLayout(false);
         }
     }
 }

@@ -14,23 +14,18 @@ namespace TG_Hat
         private GSThat lanrorexHat;
         private LANROREX_ST.aTower twr;
         private LANROREX_ST.clsTwrCtlsMon[] rows;
-        private GroupBox grpST = new GroupBox();
-        private Timer timRefresh = new Timer();
+        // --- controls ---
+        private System.Windows.Forms.GroupBox grpST;
+        private System.Windows.Forms.Timer timRefresh;
 
         public frmTwrInfo(GSThat _lanrorexHat, LANROREX_ST _lanrorexST, string label)
         {
+            InitializeComponent();
             lanrorexHat = _lanrorexHat;
             twr = _lanrorexST.dTowerDefs[label];
             Text = LANROREX_ST.infoWinTitle + LANROREX.quot(label);
             grpST.Text = twr.comment;
-            grpST.Dock = DockStyle.Fill;
-            Controls.Add(grpST);
-            ClientSize = new Size(GSTgraph.cp(this, 560), GSTgraph.cp(this, 190));
             rows = _lanrorexST.CreateTwrInfoControls(this, grpST, true);
-            timRefresh.Interval = 1000;
-            timRefresh.Tick += (s, e) => RefreshInfo();
-            Load += (s, e) => { RefreshInfo(); timRefresh.Enabled = true; };
-            FormClosed += (s, e) => timRefresh.Dispose();
         }
 
         private void RefreshInfo()
@@ -51,6 +46,48 @@ namespace TG_Hat
                 string last = lanrorexHat.iniLastStatus.ReadStr(GSThat.secRelStat, rel.relName, null, 255, false);
                 rows[i].lblStatusInfo.Text = stat + (string.IsNullOrEmpty(last) ? string.Empty : "  " + last.Substring(last.LastIndexOf('|') + 1).Trim());
             }
+        }
+
+        private void timRefresh_Tick(object sender, EventArgs e)
+        {
+            RefreshInfo();
+        }
+
+        private void frmTwrInfo_Load(object sender, EventArgs e)
+        {
+            RefreshInfo();
+            timRefresh.Enabled = true;
+        }
+
+        private void frmTwrInfo_FormClosed(object sender, FormClosedEventArgs e)
+        {
+            timRefresh.Dispose();
+        }
+
+        private void InitializeComponent()
+        {
+            this.grpST = new System.Windows.Forms.GroupBox();
+            this.timRefresh = new System.Windows.Forms.Timer();
+            this.SuspendLayout();
+            // 
+            // grpST
+            // 
+            this.grpST.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.grpST.Name = "grpST";
+            // 
+            // timRefresh
+            // 
+            this.timRefresh.Interval = 1000;
+            this.timRefresh.Tick += new System.EventHandler(this.timRefresh_Tick);
+            // 
+            // frmTwrInfo
+            // 
+            this.Controls.Add(this.grpST);
+            this.ClientSize = new System.Drawing.Size(GSTgraph.cp(this, 560), GSTgraph.cp(this, 190));
+            this.Name = "frmTwrInfo";
+            this.Load += new System.EventHandler(this.frmTwrInfo_Load);
+            this.FormClosed += new System.Windows.Forms.FormClosedEventHandler(this.frmTwrInfo_FormClosed);
+            this.ResumeLayout(false);
         }
     }
 }

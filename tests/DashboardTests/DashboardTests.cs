@@ -243,12 +243,13 @@ namespace TG_Hat.Tests {
             Assert.Equal("0", Ini("DASHBOARD", "VirtualMode"));
         }
 
-        /// <summary>The command line of the running program, or null.</summary>
-        static string[] Running(string exe) {
+        /// <summary>The command line of the program running from this path and its process id, or null.</summary>
+        static string[] Running(string exe, out int pid) {
+            pid = 0;
             foreach (string dir in Directory.GetDirectories("/proc")) {
                 try {
                     string[] args = File.ReadAllText(Path.Combine(dir, "cmdline")).TrimEnd('\0').Split('\0');
-                    if (args.Length > 1 && args[1].EndsWith("/" + exe)) return args;
+                    if (args.Length > 1 && args[1] == exe && int.TryParse(Path.GetFileName(dir), out pid)) return args;
                 } catch (Exception) { }
             }
             return null;
@@ -270,12 +271,13 @@ namespace TG_Hat.Tests {
             File.Delete(Path.Combine(exePath, program + ".config"));
             Ui.Call(dash, button);
             string[] args = null;
+            int pid = 0;
             string log = Path.Combine(d.Dir, "Thermoguard Hat Data", "log", program + ".log");
             try {
-                TestData.WaitFor(() => (args = Running(program + ".exe")) != null && File.Exists(log) && File.ReadAllText(log).Contains("IP:[127.0.0.2]"));
+                TestData.WaitFor(() => (args = Running(Path.Combine(exePath, program + ".exe"), out pid)) != null && File.Exists(log) && File.ReadAllText(log).Contains("IP:[127.0.0.2]"));
                 Assert.Equal(new[] { Path.GetDirectoryName(d.FnIni), arg }, args.Skip(2));
             } finally {
-                System.Diagnostics.Process.Start("pkill", "-f " + program + ".exe").WaitForExit();
+                if (pid > 0) System.Diagnostics.Process.GetProcessById(pid).Kill();
             }
         }
     }

@@ -122,7 +122,8 @@ namespace TG_Hat.Tests {
         [InlineData("Empty")]
         public void ATowerThatCannotBeDrawnEndsWithItsMessage(string label) {
             d = new TestData(TestData.Flashmodes + TestData.Device1 + TestData.Sensors + Towers);
-            var p = Process.Start("mono", "\"" + Path.Combine(TestData.RepoRoot, "bin", "TG-HatTowerMon.exe") + "\" \""
+            // Started from the test's own folder, so that the config it writes on its first start stays there.
+            var p = Process.Start("mono", "\"" + Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "TG-HatTowerMon.exe") + "\" \""
                 + Path.GetDirectoryName(d.FnIni) + "\" \"" + label + "\"");
             bool shown = false;
             TestData.WaitFor(() => {

@@ -1,10 +1,13 @@
 using System;
 using System.Windows.Forms;
 
-namespace TG_Hat {
-    static class Program {
+namespace TG_Hat
+{
+    static class Program
+    {
         [STAThread]
-        static void Main() {
+        static void Main()
+        {
             Application.Run(new frmDash());
         }
     }

@@ -12,41 +12,17 @@ namespace TG_Hat
     public class frmTGsens : Form
     {
         private GSThat lanrorexHat;
-        private ListView lstView = new ListView();
-        private Button btnOK = new Button();
-        private Button btnCancel = new Button();
+        // --- controls ---
+        private System.Windows.Forms.ListView lstView;
+        private System.Windows.Forms.Button btnOK;
+        private System.Windows.Forms.Button btnCancel;
 
         public Dictionary<string, string> dSensSelected = new Dictionary<string, string>();
 
         public frmTGsens(GSThat _lanrorexHat)
         {
+            InitializeComponent();
             lanrorexHat = _lanrorexHat;
-
-            lstView.View = View.Details;
-            lstView.CheckBoxes = true;
-            lstView.FullRowSelect = true;
-            lstView.Columns.Add("Label", GSTgraph.cp(this, 200));
-            lstView.Columns.Add("Location", GSTgraph.cp(this, 200));
-            lstView.Dock = DockStyle.Top;
-            lstView.Height = GSTgraph.cp(this, 300);
-
-            btnOK.Text = "&OK";
-            btnOK.Location = new Point(GSTgraph.cp(this, 230), GSTgraph.cp(this, 310));
-            btnOK.Click += btnOK_Click;
-            btnCancel.Text = "&Cancel";
-            btnCancel.DialogResult = DialogResult.Cancel;
-            btnCancel.Location = new Point(GSTgraph.cp(this, 320), GSTgraph.cp(this, 310));
-
-            Controls.Add(lstView);
-            Controls.Add(btnOK);
-            Controls.Add(btnCancel);
-            AcceptButton = btnOK;
-            CancelButton = btnCancel;
-            ClientSize = new Size(GSTgraph.cp(this, 410), GSTgraph.cp(this, 345));
-            FormBorderStyle = FormBorderStyle.FixedDialog;
-            MaximizeBox = false;
-            MinimizeBox = false;
-            StartPosition = FormStartPosition.CenterParent;
             Text = "Add sensors from " + lanrorexHat.fnSCX;
 
             clsSCX scx = new clsSCX(lanrorexHat.fnSCX);
@@ -70,6 +46,54 @@ namespace TG_Hat
             }
             DialogResult = DialogResult.OK;
             Close();
+        }
+
+        private void InitializeComponent()
+        {
+            this.lstView = new System.Windows.Forms.ListView();
+            this.btnOK = new System.Windows.Forms.Button();
+            this.btnCancel = new System.Windows.Forms.Button();
+            this.SuspendLayout();
+            // 
+            // lstView
+            // 
+            this.lstView.View = System.Windows.Forms.View.Details;
+            this.lstView.CheckBoxes = true;
+            this.lstView.FullRowSelect = true;
+            this.lstView.Columns.Add("Label", GSTgraph.cp(this, 200));
+            this.lstView.Columns.Add("Location", GSTgraph.cp(this, 200));
+            this.lstView.Dock = System.Windows.Forms.DockStyle.Top;
+            this.lstView.Height = GSTgraph.cp(this, 300);
+            this.lstView.Name = "lstView";
+            // 
+            // btnOK
+            // 
+            this.btnOK.Text = "&OK";
+            this.btnOK.Location = new System.Drawing.Point(GSTgraph.cp(this, 230), GSTgraph.cp(this, 310));
+            this.btnOK.Name = "btnOK";
+            this.btnOK.Click += new System.EventHandler(this.btnOK_Click);
+            // 
+            // btnCancel
+            // 
+            this.btnCancel.Text = "&Cancel";
+            this.btnCancel.DialogResult = System.Windows.Forms.DialogResult.Cancel;
+            this.btnCancel.Location = new System.Drawing.Point(GSTgraph.cp(this, 320), GSTgraph.cp(this, 310));
+            this.btnCancel.Name = "btnCancel";
+            // 
+            // frmTGsens
+            // 
+            this.Controls.Add(this.lstView);
+            this.Controls.Add(this.btnOK);
+            this.Controls.Add(this.btnCancel);
+            this.AcceptButton = this.btnOK;
+            this.CancelButton = this.btnCancel;
+            this.ClientSize = new System.Drawing.Size(GSTgraph.cp(this, 410), GSTgraph.cp(this, 345));
+            this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
+            this.MaximizeBox = false;
+            this.MinimizeBox = false;
+            this.Name = "frmTGsens";
+            this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
+            this.ResumeLayout(false);
         }
     }
 }
