@@ -3,7 +3,7 @@
 set -e
 cd "$(dirname "$0")/.."
 need=""
-for p in mono-devel mono-4.0-service libgdiplus xvfb xauth xdotool gcc iproute2 procps; do
+for p in mono-devel mono-4.0-service libgdiplus xvfb xauth xdotool gcc libx11-dev iproute2 procps; do
     dpkg -s $p >/dev/null 2>&1 || need="$need $p"
 done
 if [ -n "$need" ]; then

@@ -75,6 +75,14 @@ namespace TG_Hat.Tests {
             Pump(300);
         }
 
+        /// <summary>Runs xdotool and returns what it printed, e.g. Xdotool("getwindowfocus").</summary>
+        public static string Xdotool(string args) {
+            var p = Process.Start(new ProcessStartInfo("xdotool", args) { UseShellExecute = false, RedirectStandardOutput = true });
+            string s = p.StandardOutput.ReadToEnd().Trim();
+            p.WaitForExit();
+            return s;
+        }
+
         public static T Get<T>(object o, string name) {
             for (Type t = o.GetType(); t != null; t = t.BaseType) {
                 FieldInfo f = t.GetField(name, Any);

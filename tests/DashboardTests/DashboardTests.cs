@@ -205,6 +205,7 @@ namespace TG_Hat.Tests {
             string sort = Ui.Get<Label>(frm, "lblSortOrder").Text;
             Assert.StartsWith("Location / ", sort);
             frm.Close();
+            Ui.Pump();
             Ui.Call(dash, "btnLastSensStat_Click");
             Ui.Pump(500);
             frm = Application.OpenForms.OfType<frmSensStat>().Single();

@@ -120,6 +120,15 @@ namespace TG_Hat.Tests {
             Ui.Until(() => txt.Text.Contains("D1R1 | Red        | -     | A-1        | 1 | by \"T1\""));
             Assert.Contains("Final Device #1: 100000-- (Relays 1..8)", txt.Text);
 
+            // Asked again, it brings the open window forward instead of opening another.
+            string infoWindow = Ui.Xdotool("search --name \"^" + info.Text + "$\"");
+            Ui.Xdotool("windowfocus " + Ui.Xdotool("search --name \"^" + f.Text + "$\""));
+            Assert.NotEqual(infoWindow, Ui.Xdotool("getwindowfocus"));
+            Ui.Call(f, "mnuRelayStatusInfo_Click");
+            Ui.Pump();
+            Assert.Single(Application.OpenForms.OfType<frmRelInfo>());
+            Assert.Equal(infoWindow, Ui.Xdotool("getwindowfocus"));
+
             Ui.Call(f, "mnuShowLastSensorStatus_Click");
             Ui.Pump();
             Assert.Single(Application.OpenForms.OfType<frmSensStat>());

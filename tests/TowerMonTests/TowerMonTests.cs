@@ -127,20 +127,30 @@ namespace TG_Hat.Tests {
                 + Path.GetDirectoryName(d.FnIni) + "\" \"" + label + "\"");
             bool shown = false;
             TestData.WaitFor(() => {
-                string id = Xdotool("search --name ^Error$");
+                string id = Ui.Xdotool("search --name ^Error$");
                 shown |= id.Length > 0;
-                if (id.Length > 0) Xdotool("mousemove --window " + id.Split('\n')[0] + " 20 20 key Return");
+                if (id.Length > 0) Ui.Xdotool("mousemove --window " + id.Split('\n')[0] + " 20 20 key Return");
                 return p.WaitForExit(1000);
             }, 30000);
             Assert.True(shown);
             Assert.Equal(255, p.ExitCode);
         }
 
-        static string Xdotool(string args) {
-            var p = Process.Start(new ProcessStartInfo("xdotool", args) { UseShellExecute = false, RedirectStandardOutput = true });
-            string s = p.StandardOutput.ReadToEnd().Trim();
-            p.WaitForExit();
-            return s;
+        /// <summary>The borderless tower is moved by a drag on its picture, and comes back where it was left.</summary>
+        [Fact]
+        public void ADragMovesTheTowerAndItComesBackThere() {
+            d = new TestData(TestData.Flashmodes + TestData.Device1 + TestData.Sensors + Towers);
+            frmTower f = Open();
+            f.Location = new Point(40, 50);
+            Ui.Pump();
+            Point p = f.picBox.PointToScreen(new Point(f.picBox.Width / 2, f.picBox.Height / 2));
+            var drag = Process.Start("xdotool", "mousemove " + p.X + " " + p.Y + " mousedown 1 sleep 0.3 mousemove "
+                + (p.X + 60) + " " + (p.Y + 40) + " sleep 0.3 mouseup 1");
+            Ui.Until(() => drag.HasExited);
+            Ui.Pump();
+            Assert.Equal(new Point(100, 90), f.Location);
+            f.Close();
+            Assert.Equal(new Point(100, 90), Open().Location);
         }
     }
 }
