@@ -613,10 +613,11 @@ namespace TG_Hat
             if (data != null)
             {
                 // Relies on the text built in RefreshUI. "Device #n / ip / host / temp / fw /
-                // @time" splits on '/' into six parts, with the temperature at index 3. The "No
-                // data." texts contain no '/', so they are left as they are. Index 3 holds only
-                // while the IP and host name contain no '/'.
-                string[] strArray = fMain.lblDevInfo.Text.Split(new char[] { '/' });
+                // @time" splits on '/' into at most six parts, with the temperature at index 3
+                // and the whole time, whose date may hold '/', in the last. The "No data." texts
+                // contain no '/', so they are left as they are. Index 3 holds only while the IP
+                // and host name contain no '/'.
+                string[] strArray = fMain.lblDevInfo.Text.Split(new char[] { '/' }, 6);
                 if (strArray.Length > 3)
                 {
                     strArray[3] = " " + data.Temperature + " ";

@@ -58,6 +58,15 @@ namespace TG_Hat.Tests {
             Assert.NotNull(Btn(f, 7).Image);
             Assert.Contains("Label:\t\tYellow" + Environment.NewLine + "Flashmode:\tSlow (ON: 1000ms, OFF: 1000ms)", Ui.Get<ToolTip>(f, "toolTip").GetToolTip(Btn(f, 2)));
 
+            // Unchanged reports only renew the temperature and the time: after a few, the line
+            // still holds its six parts and one "@" time, even though the date holds '/'.
+            Ui.Pump(2000);
+            string info = Ui.Get<Label>(f, "lblDevInfo").Text;
+            string[] parts = info.Split(new[] { " / " }, StringSplitOptions.None);
+            Assert.Equal(6, parts.Length);
+            Assert.Equal(1, info.Count(c => c == '@'));
+            Assert.True(parts[5].StartsWith("@") && DateTime.TryParse(parts[5].Substring(1), out _), info);
+
             client.WriteStr("STATUS_FOR_VIRTUALMODE", "Device#1", "00000000");
             Ui.Until(() => Btn(f, 1).BackColor == Color.FromArgb(0xe1, 0xe1, 0xe1));
             Assert.Equal(0, Btn(f, 2).Tag);
