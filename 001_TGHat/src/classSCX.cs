@@ -27,7 +27,7 @@ using System.Text;
         /// </summary>
         public string ReadAll()
         {
-            FileStream fsSCX;
+            FileStream fsSCX = null;
             long len;
             int pos = 0;
             aSensor sens;
@@ -164,6 +164,7 @@ using System.Text;
                 fsSCX.Close();
             }
             catch (Exception ex) { return "!Err in clsSCX.ReadAll(): " + LANROREX.msgEx(ex); }
+            finally { if (fsSCX != null) fsSCX.Close(); }
 
             return string.Empty;
         }
@@ -175,9 +176,8 @@ using System.Text;
         /// </summary>
         public void WriteAll()
         {
-            // OpenWrite does not truncate, so if the new content is shorter than the old file, old
-            // bytes stay after the last record and ReadAll will read them as further sensors.
-            FileStream fs = File.OpenWrite(fnSCX);
+            // Create truncates an existing file, so no old bytes stay after the last record.
+            FileStream fs = File.Create(fnSCX);
             binW = new BinaryWriter(fs);
             Encoding enc = Encoding.Default;
 
@@ -559,6 +559,7 @@ using System.Text;
         public void GetUDPdata(aSensor sensor, out string errTxt)
         {
             UDPdata udpData = new UDPdata();
+            Socket SCsocket = null;
 
             try
             {
@@ -567,7 +568,7 @@ using System.Text;
                 // IPAddr must be a dotted IPv4 address; Parse throws on a host name, so a sensor
                 // that is set up by HostName ends here in the catch.
                 IPEndPoint sensorEp = new IPEndPoint(IPAddress.Parse(sensor.IPAddr), 8513);
-                Socket SCsocket = new Socket(AddressFamily.InterNetwork, SocketType.Dgram, ProtocolType.Udp);
+                SCsocket = new Socket(AddressFamily.InterNetwork, SocketType.Dgram, ProtocolType.Udp);
                 Byte[] buffer;
                 buffer = Encoding.ASCII.GetBytes("Version 1.03");
 
@@ -631,6 +632,10 @@ using System.Text;
             {
                 errTxt = LANROREX.msgEx(ex);
                 return;
+            }
+            finally
+            {
+                if (SCsocket != null) SCsocket.Close();
             }
 
             sensor.udpData = udpData;

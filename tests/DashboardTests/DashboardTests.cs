@@ -59,6 +59,16 @@ namespace TG_Hat.Tests {
             Open();
             Ctl<ComboBox>("cmbDevNo").SelectedIndex = 0;
             Ui.Pump();
+            // A rename discarded on leaving the device is not carried over by the next device's save.
+            Leave("txtVerbName_Leave", Rel<TextBox>(2, "txtVerbName"), "Amber");
+            ui.Answer = DialogResult.No;
+            Ctl<ComboBox>("cmbDevNo").SelectedIndex = 1;
+            ui.Said("Save settings for device #1?");
+            ui.Answer = DialogResult.Yes;
+            Ui.Call(dash, "btnSaveSettings_Click");
+            Assert.Contains("Ylo:Yellow|", Ini("SENSORS", "T1"));
+            Ctl<ComboBox>("cmbDevNo").SelectedIndex = 0;
+            Ui.Pump();
             Leave("txtDevIP_Leave", Ctl<TextBox>("txtDevIP"), "10.231.0.5");
             Leave("txtIntField_Leave", Ctl<TextBox>("txtDevUDPSnd"), "76");
             Ctl<TextBox>("txtDevComment").Text = "moved";
@@ -186,6 +196,15 @@ namespace TG_Hat.Tests {
             clsIni last = d.Ini("TG-Hat LastStatus.ini");
             last.WriteStr("LASTSENSORSTATUS", "T1", "Rhi | 13.12.2026 10:00:00^25/20+");
             last.WriteStr("LASTSENSORSTATUS", "T2", "E   | 13.12.2026 10:00:00^(Err)");
+            // The main program's sensor list rewritten shorter, T2 alarming to relay channel 1.
+            var scx = new clsSCX(Path.Combine(d.Dir, "Thermoguard Data", "TGuard.scx"));
+            scx.ReadAll();
+            scx.allSensors.Remove("T5");
+            scx.allSensors["T2"].AlarmChanR1 = 1;
+            scx.WriteAll();
+            scx = new clsSCX(Path.Combine(d.Dir, "Thermoguard Data", "TGuard.scx"));
+            Assert.Equal(string.Empty, scx.ReadAll());
+            Assert.Equal(new[] { "T1", "T2" }, scx.allSensors.Keys);
             Open();
             Ui.Call(dash, "btnLastSensStat_Click");
             Ui.Pump(500);
@@ -193,6 +212,7 @@ namespace TG_Hat.Tests {
             var rows = Ui.Get<ListView>(frm, "lstView").Items.Cast<ListViewItem>().ToDictionary(i => i.SubItems[1].Text);
             Assert.Equal(new[] { "T1", "T2" }, rows.Keys.OrderBy(k => k));
             Assert.Equal("Rhi", rows["T1"].Text);
+            Assert.Equal("(Relay#1)", rows["T2"].SubItems[4].Text);
             Assert.Equal(System.Drawing.Color.FromArgb(255, 128, 160), rows["T1"].BackColor);
             Assert.Equal("1", Ui.Get<Label>(frm, "lblSumR").Text);
             Assert.Equal("1", Ui.Get<Label>(frm, "lblSumE").Text);

@@ -10,7 +10,8 @@ using Xunit;
 namespace TG_Hat.Tests {
     public class TowerMonTests : IDisposable {
         const string Towers = "[TOWERS]\nTower1=Red : Yellow : Green : - : - : - : - : - : - : - | Main tower\n"
-            + "Empty=- : - : - : - : - : - : - : - : - : - | no LED\n";
+            + "Empty=- : - : - : - : - : - : - : - : - : - | no LED\n"
+            + "Plain=Green : - : - : - : - : - : - : - : - : -\n";
         readonly Ui ui = new Ui();
         TestData d;
         LANROREX_ST st;
@@ -46,6 +47,7 @@ namespace TG_Hat.Tests {
             frmTower f = Open();
             Assert.Equal(3, st.dTowerDefs["Tower1"].numLEDsInTwr);
             Assert.Equal(LANROREX_ST.calcLocPoints(3)[3] + LANROREX_ST.gHeight, f.picBox.Image.Height);
+            Assert.Equal(new[] { 0 }, LANROREX_ST.calcLocPoints(0));
             Ui.Until(() => Led(1).stat == 1 && Drawn(f, Led(1)) == Color.FromArgb(255, 0, 0));
             Assert.Equal(Color.FromArgb(0, 50, 0), Drawn(f, Led(3)));
             Assert.Equal(3, Led(2).stat);

@@ -197,13 +197,11 @@ namespace TG_Hat {
             }
             ini = new clsIni(fnHatIni);
 
-            // The companion INI files sit next to the main INI. The name is replaced wherever it
-            // appears in the path, so the main file must be named exactly TG-Hat.ini for these
-            // names to change.
-            fnHatIniClientInfo = fnHatIni.Replace(cIniName, cIniClientInfoName);
+            // The companion INI files sit next to the main INI, whatever its name.
+            fnHatIniClientInfo = Path.Combine(Path.GetDirectoryName(fnHatIni), cIniClientInfoName);
             iniClientInfo = new clsIni(fnHatIniClientInfo);
 
-            fnHatIniLastStatus = fnHatIni.Replace(cIniName, cIniStatusName);
+            fnHatIniLastStatus = Path.Combine(Path.GetDirectoryName(fnHatIni), cIniStatusName);
             iniLastStatus = new clsIni(fnHatIniLastStatus);
 
             fnTGuardIni = Path.Combine(
@@ -644,9 +642,9 @@ namespace TG_Hat {
                 return LANROREX.br(arel.relName) + @": Wrong format in Group-Priority data (Priority must be a number; value read: " + LANROREX.quot(grpPrio) + ")" + "\r\n" + ex.Message;
             }
 
-            // The raw "name-prio" text is the key used for uniqueness. The comparison ignores
-            // case, but "A-1" and "A-01" are still different keys.
-            if (isDuplicateGroupPrio(grpPrio)) {
+            // The trimmed name and the number are the key used for uniqueness, so "A-1", "a - 1"
+            // and "A-01" are the same.
+            if (isDuplicateGroupPrio(arel.relGroupName + "-" + arel.relGroupPrio)) {
                 return @"Relay " + LANROREX.br(arel.relName) + @": Group-Prio " + LANROREX.quot(grpPrio) + @" is not unique. Every relay must have unique priority within a group.";
             }
 

@@ -93,10 +93,10 @@ namespace TG_Hat
             Int32[] arrLocPts = new Int32[numLEDs + 1];
 
             arrLocPts[0] = 0;
-            arrLocPts[1] = gyIncrementCap;
+            if (numLEDs > 0) arrLocPts[1] = gyIncrementCap;
 
             // After the first element's fixed offset, each further element adds gyIncrement. With
-            // numLEDs of 1 or less the loop does nothing.
+            // numLEDs of 1 or less the loop does nothing, and 0 gives only [0].
             for (var i = 2; i <= numLEDs; i++)
             {
                 last += gyIncrement;
@@ -162,7 +162,7 @@ namespace TG_Hat
                     // check for any comment...
                     string[] splitvals = item.Value.Split('|');
 
-                    newTwr.comment = splitvals[1].Trim();
+                    newTwr.comment = splitvals.Length > 1 ? splitvals[1].Trim() : string.Empty;
 
                     if (newTwr.comment.Length > maxLengthTwrComment)
                     {

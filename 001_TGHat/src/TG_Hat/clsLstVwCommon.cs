@@ -48,7 +48,8 @@ namespace TG_Hat
             }
             catch (Exception)
             {
-                return sVal;
+                // Marked like the other texts, since normTGLimRevert cuts the first character.
+                return (lvCS.SortOrder == SortOrder.Ascending ? '§' : '!') + sVal;
             }
 
             // normalize numbers to FF.FF format to get them sorted..

@@ -116,6 +116,7 @@ namespace TG_Hat
     private void ShowDevSettings(int devNo)
     {
       GSThat.clsDevice device = lanrorexHat.dDevices[devNo];
+      dLabelChanges.Clear();    //renames of the device left were saved or discarded
       txtDevIP.Text = device.IP;
       txtDevUDPSnd.Text = device.UDPPortSend.ToString();
       txtDevUDPLst.Text = device.UDPPortListen.ToString();

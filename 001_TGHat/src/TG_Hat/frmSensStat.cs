@@ -131,7 +131,7 @@ namespace TG_Hat
                         // Both limit columns get the same text, for example "(Relay#1)".
                         string  relayLabel  = frmSensStat.cIsRelayChanPrefix;
 
-                        if (a.AlarmChanR2 == 1)
+                        if (a.AlarmChanR1 == 1)
                             relayLabel  += "#1)";
                         else
                             relayLabel  += "#2)";
