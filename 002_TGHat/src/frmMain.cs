@@ -77,14 +77,15 @@ namespace TG_Hat
                     btn.Refresh();
                 }));
                 await Task.Delay(Convert.ToInt32(lanrorexHat.dDevices[devNo].arrRelays[relNo].relFlashmode.msON));
-                btn.Invoke(new MethodInvoker(delegate {
-                    btn.BackColor = fMain.defColOFF;
-                    btn.Refresh();
-                }));
+                // Stopped: the colour RefreshUI set (OFF or steady ON) stays.
                 if (((int) btn.Tag) == 0)
                 {
                     break;
                 }
+                btn.Invoke(new MethodInvoker(delegate {
+                    btn.BackColor = fMain.defColOFF;
+                    btn.Refresh();
+                }));
                 await Task.Delay(Convert.ToInt32(lanrorexHat.dDevices[devNo].arrRelays[relNo].relFlashmode.msOFF));
             }
         }
@@ -690,12 +691,13 @@ namespace TG_Hat
                         {
                             case 0:
                                 // Setting Tag to 0 is what stops a running doFlash loop for this
-                                // button.
+                                // button (here and for a steady ON).
                                 btn.Tag = 0;
                                 btn.BackColor = fMain.defColOFF;
                                 break;
 
                             case 1:
+                                btn.Tag = 0;
                                 btn.BackColor = lanrorexHat.dDevices[devNo].arrRelays[i].relCol.colIDE;
                                 break;
 
