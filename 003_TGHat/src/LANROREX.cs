@@ -400,8 +400,9 @@ public class LANROREX {
                     return true;
                 }
             } else if (s.EndsWith("-")) {
-                string[] s1 = s.Split('-');
-                if (SearchPara.Equals(s1[0].ToUpper())) {
+                // Only the trailing '-' goes: the name itself may start with '-' ("-d-").
+                string s1 = s.Substring(0, s.Length - 1);
+                if (SearchPara.Equals(s1.ToUpper())) {
                     ParaVal = "False";
                     return true;
                 }
@@ -485,7 +486,9 @@ public class LANROREX {
 	public static string[] GetRegKeyAllEntries(RegistryKey aKey, string sSubKey) {
 		aKey = aKey.OpenSubKey(sSubKey);
 		if (aKey != null) {
-			return aKey.GetValueNames();
+			string[] names = aKey.GetValueNames();
+			aKey.Close();
+			return names;
 		}
 		return null;
 	}

@@ -7,7 +7,7 @@ using System.Text;
 public class clsIni {
     [DllImport("kernel32")]
 
-    private static extern long WritePrivateProfileString(string section, string key, string val,
+    private static extern int WritePrivateProfileString(string section, string key, string val,
         string filePath);
 
     [DllImport("kernel32")]
@@ -75,7 +75,8 @@ public class clsIni {
         int bytesReceived;
         string[] rStrEntries;
 
-        IntPtr pReturnedString = Marshal.AllocCoTaskMem((int)MaxBufSize);
+        // nSize counts characters, two bytes each for the wide import.
+        IntPtr pReturnedString = Marshal.AllocCoTaskMem((int)MaxBufSize * Marshal.SystemDefaultCharSize);
         try {
           bytesReceived = GetPrivateProfileSection(sectName, pReturnedString, MaxBufSize, fnIni);
           rStrEntries = ConvertNullSeperatedStringToStringArray(pReturnedString, bytesReceived);

@@ -213,6 +213,7 @@ namespace TG_Hat
             }
             ST.UsedRelNames.Reverse();
             g.DrawImage(TG_Hat.Properties.Resources.Cap, 0, YPts[0]);
+            g.Dispose();
 
             picBox.Top = aMargin;
             picBox.Left = aMargin;
@@ -251,6 +252,7 @@ namespace TG_Hat
             if (LED.posInTower == 1){                   //redraw the Cap too if nec
                 g.DrawImage(TG_Hat.Properties.Resources.Cap, 0, 0);
             }
+            g.Dispose();
             fMain.picBox.Refresh();
         }
 
@@ -548,7 +550,7 @@ namespace TG_Hat
                 for (int devNo = 1; devNo < lanrorexHat.dDevices.Count; devNo++)
                 {
                     GSThat.clsDevice dev = lanrorexHat.dDevices[devNo];
-                    if (msg.Contains(dev.IP))
+                    if (msg.Contains(":" + dev.IP + ":"))
                     {
                         clsHat.clsInvData inv = clsHat.InventoryStringToData(msg);
                         if (!dev.currStatus.Equals(inv.RelStatusAsString))

@@ -75,6 +75,15 @@ namespace TG_Hat.Tests {
             return viewed;
         }
 
+        /// <summary>The status report a board at this address sends, as the listeners on this machine get it.</summary>
+        public static void Report(string ip, string relays) {
+            string s = "NET-PwrCtrl:OTHER-BOARD :" + ip + ":255.255.255.0:0.0.0.0:00.00.00.00.00.00";
+            for (int i = 0; i < 8; i++) s += ":Nr." + (i + 1) + "," + relays[i];
+            s += ":0:80:IO-1,0,0:IO-2,0,0:IO-3,0,0:IO-4,0,0:IO-5,0,0:IO-6,0,0:IO-7,0,0:IO-8,0,0:21.5°C:FW:h:n:xor:";
+            byte[] ba = System.Text.Encoding.UTF8.GetBytes(s);
+            using (var udp = new System.Net.Sockets.UdpClient()) udp.Send(ba, ba.Length, "127.0.0.1", 77);
+        }
+
         /// <summary>Writes one reading as the main program's poll does.</summary>
         public void Tgc(string label, string reading, DateTime? at = null) {
             File.WriteAllText(Path.Combine(TgcDir, label + ".tgc"), (at ?? DateTime.Now).ToString(LANROREX.myDTformat) + "\t" + reading + "\r\n");

@@ -129,6 +129,11 @@ namespace TG_Hat.Tests {
             Assert.StartsWith("1", d.Ini("TG-Hat ClientInfo.ini").ReadStr("STATUS_FOR_VIRTUALMODE", "Device#1"));
             Assert.StartsWith("Rhi", last.ReadStr("LASTSENSORSTATUS", "T3").Trim());
             Assert.Contains("[upgraded from Yhi]", last.ReadStr("LASTSENSORSTATUS", "T3"));
+
+            // Priorities compare as numbers: Yellow (flashing) at A-2 wins over Red at A-10.
+            d.Ini("TG-Hat.ini").WriteStr("DEVICE1", "R1", "R | Red | - | A-10 | Red lamp");
+            Action(Configured());
+            Assert.StartsWith("0F", d.Ini("TG-Hat ClientInfo.ini").ReadStr("STATUS_FOR_VIRTUALMODE", "Device#1"));
         }
 
         [Fact]
@@ -142,6 +147,10 @@ namespace TG_Hat.Tests {
                 long log = TestData.LogLength();
                 svc = StartService();
                 TestData.WaitFor(() => TestData.LogSince(log).Contains("#Setting new relay status [00000000] for 10.231.0.2"));
+                // Another board whose address starts with this one's.
+                TestData.Report("10.231.0.21", "11111111");
+                Thread.Sleep(1000);
+                Assert.DoesNotContain("[11111111]", TestData.LogSince(log));
 
                 d.Tgc("T1", "25/20+");
                 d.Tgc("T2", "OPEN");

@@ -69,6 +69,10 @@ namespace TG_Hat.Tests {
                 Ui.Until(() => Led(3).stat == 1 && Drawn(f, Led(3)) == Color.FromArgb(0, 200, 0));
                 new clsHat().SwitchRelayFlashON("10.231.0.2", 75, 2, 1000, 1000, "admin", "anel");
                 Ui.Until(() => Led(2).stat == 3);
+                // Another board whose address starts with this one's.
+                TestData.Report("10.231.0.21", "00000000");
+                Ui.Pump(1000);
+                Assert.Equal(1, Led(3).stat);
             } finally {
                 TestData.Stub("stubs/board-netns.sh", "down");
             }

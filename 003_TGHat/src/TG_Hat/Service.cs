@@ -47,7 +47,7 @@ namespace TG_Hat
 		/// </summary>
 		CancellationTokenSource svcStoppedTokSrc = new CancellationTokenSource();
 
-		string sSavLastPoll = string.Empty;
+		string sSavLastPoll = null;
 
         public Service(GSThat _lanrorexHat)
         {
@@ -151,9 +151,9 @@ namespace TG_Hat
 					// Action runs only when this value compares greater than the one seen on the
 					// previous check. Its text order must therefore follow time order.
 					string currSavLastPoll = LANROREX.GetRegKey(Registry.LocalMachine, @"SOFTWARE\WOW6432Node\Thermoguard", "LastPollTerminatedAt");
-					// Seeding with the current value keeps a poll that ended before the start from
-					// triggering Action.
-					if (string.IsNullOrEmpty(sSavLastPoll)) sSavLastPoll = currSavLastPoll;
+					// Seeding once with the current value (empty while there is none) keeps a poll
+					// that ended before the start from triggering Action.
+					if (sSavLastPoll == null) sSavLastPoll = currSavLastPoll;
 					if (string.Compare(currSavLastPoll, sSavLastPoll) > 0)
 					{
 						core.Action();
@@ -201,8 +201,8 @@ namespace TG_Hat
 		{
 			/// <summary>
 			/// Messages other than NewStat status reports are only logged. Otherwise the first
-			/// device whose IP occurs in the text and whose status differs takes the inventory
-			/// status.
+			/// device whose IP is a field of the text (":ip:") and whose status differs takes the
+			/// inventory status.
 			/// </summary>
 			public void doActionIfMsgFiredFromHat(object o, clsHat.MyEventArgs e)
 			{
@@ -216,7 +216,7 @@ namespace TG_Hat
 				for (int idev = 1; idev < lanrorexHat.dDevices.Count; idev++)
 				{
 					GSThat.clsDevice dev = lanrorexHat.dDevices[idev];
-					if (iMsgTxt.Contains(dev.IP)) 
+					if (iMsgTxt.Contains(":" + dev.IP + ":")) 
 					{
 						clsHat.clsInvData id = clsHat.InventoryStringToData(iMsgTxt);
 						if (!dev.currStatus.Equals(id.RelStatusAsString))

@@ -137,8 +137,8 @@ namespace TG_Hat
 
 	/// <summary>
 	/// lst is sorted by group, then priority, so all relays of one group are adjacent and the first
-	/// one with an ON request wins. Example: "A,1,D1,R2,Siren:"T1"" switches D1R2 on, and a
-	/// following "A,2,D2,R5,Lamp:"T3"" is forced off.
+	/// one with an ON request wins. Example: "A,01,D1,R2,Siren:"T1"" switches D1R2 on, and a
+	/// following "A,02,D2,R5,Lamp:"T3"" is forced off.
 	/// </summary>
 	void doSetFinalStatus(List<string> lst)
 	{
@@ -370,8 +370,8 @@ namespace TG_Hat
 						found = true;
 						break;
 					}
-					if (found) break;
 				}
+				if (found) break;
 			}
 		}
 		else
@@ -390,7 +390,7 @@ namespace TG_Hat
 
 	/// <summary>
 	/// One line per relay, e.g. relName "D1R3", group "A", prio 1, verb "Horn", requested by T1
-	/// gives "A,1,D1,R3,Horn:"T1"". relName must have at least four characters.
+	/// gives "A,01,D1,R3,Horn:"T1"". relName must have at least four characters.
 	/// </summary>
 	private List<string> doCreateFinalRelayList()
 	{
@@ -402,7 +402,7 @@ namespace TG_Hat
 			for (int irel =1; irel < dev.arrRelays.Length; irel++) 
 			{
 				GSThat.aRelay rel = dev.arrRelays[irel];
-				string s = rel.relGroupName + "," + rel.relGroupPrio + "," + rel.relName.Substring(0, 2) + "," + rel.relName.Substring(2, 2) + "," + rel.relVerbName;
+				string s = rel.relGroupName + "," + rel.relGroupPrio.ToString("00") + "," + rel.relName.Substring(0, 2) + "," + rel.relName.Substring(2, 2) + "," + rel.relVerbName;
 				// This overwrites any collected request, so a "Not in use" relay is never
 				// switched.
 				if (rel.relCol.colName.Equals("Not in use"))
@@ -417,8 +417,8 @@ namespace TG_Hat
 			}
 		}
 
-		// Sorting decides the group winner in doSetFinalStatus. Priorities compare as text, so
-		// "10" comes before "2".
+		// Sorting decides the group winner in doSetFinalStatus. Priorities (at most two digits)
+		// are written with two digits, so "02" comes before "10".
 		lst.Sort();
 
 		return lst;
