@@ -44,7 +44,7 @@ namespace TG_Hat
 			// 
 			this.serviceInstaller1.Description = "Thermoguard Service for ANEL devices";
 			this.serviceInstaller1.DisplayName = "Thermoguard Hat";
-			this.serviceInstaller1.ServiceName = "TG-HatService";
+			this.serviceInstaller1.ServiceName = GSThat.cSvcName;
 			// 
 			// ProjectInstaller
 			// 

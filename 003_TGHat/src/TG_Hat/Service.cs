@@ -54,7 +54,7 @@ namespace TG_Hat
 			InitializeComponent();
 			evtLog = new EventLog();
 			evtLog.Log = "Application";
-			evtLog.Source = "TG-HatService";
+			evtLog.Source = GSThat.cSvcName;
 
 			evtLog.WriteEntry(evtLog.Source + " Constructor");
 
@@ -193,7 +193,7 @@ namespace TG_Hat
 
 		private void InitializeComponent()
 		{
-			this.ServiceName = "TG-HatService";
+			this.ServiceName = GSThat.cSvcName;
 		}
 
 

@@ -26,9 +26,9 @@ namespace TG_Hat
 		System.Diagnostics.Debug.WriteLine(s);
 	}
 
-	public clsCore(GSThat _GSThat)
+	public clsCore(GSThat _lanrorexHat)
 	{
-		lanrorexHat = _GSThat;
+		lanrorexHat = _lanrorexHat;
 	}
 
 	string qu(string s)
@@ -117,11 +117,11 @@ namespace TG_Hat
 			if (s.StartsWith("----"))
 			{
 				LastDev++;
-				lanrorexHat.iniLastStatus.WriteStr("RELAYSTATUS", "Device" + LastDev.ToString(), s);
+				lanrorexHat.iniLastStatus.WriteStr(GSThat.secRelStat, "Device" + LastDev.ToString(), s);
 			}
 			else if (s.StartsWith("**Final"))
 			{
-				lanrorexHat.iniLastStatus.WriteStr("RELAYSTATUS", "Final Device #" + LastDev.ToString(),
+				lanrorexHat.iniLastStatus.WriteStr(GSThat.secRelStat, "Final Device #" + LastDev.ToString(),
 					dRelToOut[LastDev]
 					);
 			}
@@ -129,7 +129,7 @@ namespace TG_Hat
 			{
 				// The key is the first four characters, e.g. "D1R3" from "D1R3 | Horn ...". This
 				// holds only for single-digit device and relay numbers.
-				lanrorexHat.iniLastStatus.WriteStr("RELAYSTATUS", s.Substring(0, 4), s.Substring(5));
+				lanrorexHat.iniLastStatus.WriteStr(GSThat.secRelStat, s.Substring(0, 4), s.Substring(5));
 			}
 		}
 	}
@@ -166,7 +166,7 @@ namespace TG_Hat
 				onReq = s.Split(':')[1];
 				// A "Not in use" relay does not update rGrpPrevThis, so it never blocks
 				// lower-priority relays of its group.
-				if (onReq.Equals("Not in use"))
+				if (onReq.Equals(GSThat.cNotInUse))
 				{
 					dev.arrRelays[iRel].statusNew = 255;
 					dev.arrRelays[iRel].relComment = "(Relay not in use)";
@@ -209,7 +209,7 @@ namespace TG_Hat
 	/// </summary>
 	private static bool oldDetected(GSThat.aSensor sens)
 	{
-		const char _cs_ = '\t';
+		const char cTab = '\t';
 
 		int minutes = lanrorexHat.TGuardIntervalMin;
 		if (minutes == -1)
@@ -221,8 +221,8 @@ namespace TG_Hat
 			string s = sens.currVverbose;
 			// The reading must start with "dd.MM.yyyy HH:mm:ss" followed by a tab. A line without
 			// a tab makes Substring throw.
-			s = s.Substring(0, s.IndexOf(_cs_));
-			DateTime dt = DateTime.ParseExact(s, "dd.MM.yyyy HH:mm:ss", null);
+			s = s.Substring(0, s.IndexOf(cTab));
+			DateTime dt = DateTime.ParseExact(s, LANROREX.myDTformat, null);
 
 			// Example: with a 10-minute interval, a reading taken 25 minutes ago gives diff 25 >
 			// 10, so it counts as OLD.
@@ -255,7 +255,7 @@ namespace TG_Hat
 	{
 		//This function doesn't access the INI directly, see comment in SetRequestedRelForStat()
 
-		const char _tb_ = '\t';
+		const char cTab = '\t';
 
 		if (oldDetected(sens))
 		{
@@ -275,7 +275,7 @@ namespace TG_Hat
 
 		if (v.Contains("/"))
 		{
-			string[] vPart = v.Split(_tb_);
+			string[] vPart = v.Split(cTab);
 			foreach(string sPart in vPart)
 			{
 				// The field is "actual/configured" plus a direction character, and any "|..."
@@ -405,9 +405,9 @@ namespace TG_Hat
 				string s = rel.relGroupName + "," + rel.relGroupPrio.ToString("00") + "," + rel.relName.Substring(0, 2) + "," + rel.relName.Substring(2, 2) + "," + rel.relVerbName;
 				// This overwrites any collected request, so a "Not in use" relay is never
 				// switched.
-				if (rel.relCol.colName.Equals("Not in use"))
+				if (rel.relCol.colName.Equals(GSThat.cNotInUse))
 				{
-					rel.ONrequestBy = "Not in use";
+					rel.ONrequestBy = GSThat.cNotInUse;
 				}
 				if (!string.IsNullOrEmpty(rel.ONrequestBy))
 				{
@@ -431,7 +431,7 @@ namespace TG_Hat
 		{
 			GSThat.aSensor sens = v.Value;
 			// A missing entry gives "X", which never matches the Y-to-R upgrade test.
-			string prevSens = lanrorexHat.iniLastStatus.ReadStr("LASTSENSORSTATUS", sens.label, null, 255, true);
+			string prevSens = lanrorexHat.iniLastStatus.ReadStr(GSThat.secLastSensStat, sens.label, null, 255, true);
 			if (string.IsNullOrEmpty(prevSens))
 			{
 				sens.lastVstat = "X";
@@ -496,7 +496,7 @@ namespace TG_Hat
 				GSThat.aSensor sens = v.Value;
 				// Label "T1" gives 28 spaces, "Rhi", " | " and the reading with tabs turned into
 				// '^', keeping it on one line and splittable at '^'.
-				lanrorexHat.iniLastStatus.WriteStr("LASTSENSORSTATUS", sens.label, new string(' ', Math.Max(0, 30 - sens.label.Length)) + sens.currVstat.PadRight(3) + " | " + sens.currVverbose.Replace("\t", "^"));
+				lanrorexHat.iniLastStatus.WriteStr(GSThat.secLastSensStat, sens.label, new string(' ', Math.Max(0, GSThat.maxLengthSensorNameTG - sens.label.Length)) + sens.currVstat.PadRight(3) + " | " + sens.currVverbose.Replace("\t", "^"));
 			}
 		}
 		catch (Exception e)
@@ -546,7 +546,7 @@ namespace TG_Hat
 				GSThat.clsDevice dev = lanrorexHat.dDevices[idev];
 				string RelAsStr = lanrorexHat.RelStatusAsString(dev);
 				lanrorexHat.dbg("Dev#" + idev + ": " + LANROREX.quot(RelAsStr) + " VIRTUAL mode, writing status to " + lanrorexHat.iniClientInfo.fnIni);
-				lanrorexHat.iniClientInfo.WriteStr("STATUS_FOR_VIRTUALMODE", "Device#" + idev, RelAsStr);
+				lanrorexHat.iniClientInfo.WriteStr(GSThat.secStatForVirtual, "Device#" + idev, RelAsStr);
 			}
 
 			sHdr = "---- END CORE ACTION ----";
