@@ -108,7 +108,7 @@ public class clsHat
         }
 
         oInvData.Intro = sInvParts[0];
-        oInvData.Hostname = sInvParts[1].Trim(); ;
+        oInvData.Hostname = sInvParts[1].Trim();
         oInvData.IP = sInvParts[2];
         oInvData.SubMask = sInvParts[3];
         oInvData.Gateway = sInvParts[4];
@@ -177,9 +177,6 @@ public class clsHat
                     }
                 }
             }
-            udpClient = null;
-            ep = null;
-
         }
         catch (Exception error)
         {
@@ -217,23 +214,13 @@ public class clsHat
             return false;
         UdpClient udpClient = new UdpClient();
         IPEndPoint ep = new IPEndPoint(ip, SendPort);
-        string sCmd = "Sw_bl" + "" + relNo.ToString() + "xxyy" + usr + pwd;
+        string sCmd = "Sw_bl" + relNo.ToString() + "xxyy" + usr + pwd;
         byte[] sendBytes = Encoding.ASCII.GetBytes(sCmd);
 
-        UInt16 possible_flash;
-        possible_flash = Convert.ToUInt16(msOn);
-        byte b1 = (byte)(possible_flash >> 8);
-        byte b2 = (byte)(possible_flash);
-
-        UInt16 possible_flashOff;
-        possible_flashOff = Convert.ToUInt16(msOff);
-        byte b3 = (byte)(possible_flashOff >> 8);
-        byte b4 = (byte)(possible_flashOff);
-
-        sendBytes[6] = b1;
-        sendBytes[7] = b2;
-        sendBytes[8] = b3;
-        sendBytes[9] = b4;
+        sendBytes[6] = (byte)(msOn >> 8);
+        sendBytes[7] = (byte)msOn;
+        sendBytes[8] = (byte)(msOff >> 8);
+        sendBytes[9] = (byte)msOff;
 
         udpClient.Send(sendBytes, sendBytes.Length, ep);
         udpClient.Close();

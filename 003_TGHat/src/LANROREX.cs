@@ -319,9 +319,8 @@ public class LANROREX {
     public static string ReplNonPrtblChrs(string s) {
         // Makes string including non printable characters visible:
         string sRet = string.Empty;
-        string sTmp = s;
-        foreach (char ch in sTmp) {
-            int i = (int)ch;
+        foreach (char ch in s) {
+            int i = ch;
             if (char.IsControl(ch) || ch.Equals('[') || ch.Equals(']') || ch.Equals('#') || ch.Equals('|') || ch.Equals(' ') || i == 160 || i > 255) {
                 sRet += "[#" + i + "]";
             } else {
@@ -690,9 +689,9 @@ public class LANROREX {
     }
 
     public static Control getControlIfItsNameEndsWith(GroupBox grp, string sEnd) {
-        foreach (var ctrl in grp.Controls) {
-            if ((ctrl as Control).Name.EndsWith(sEnd)) {
-                return (ctrl as Control);
+        foreach (Control ctrl in grp.Controls) {
+            if (ctrl.Name.EndsWith(sEnd)) {
+                return ctrl;
             }
         }
         return null;

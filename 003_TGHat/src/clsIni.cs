@@ -31,7 +31,7 @@ public class clsIni {
         fnIni = iniPath;
     }
 
-    static string[] ConvertNullSeperatedStringToStringArray(IntPtr ptr, int valLength) {
+    static string[] ConvertNullSeparatedStringToStringArray(IntPtr ptr, int valLength) {
         string[] es = new string[0];
         if (valLength != 0) {
             var strConverted = Marshal.PtrToStringAuto(ptr, valLength - 1);
@@ -79,7 +79,7 @@ public class clsIni {
         IntPtr pReturnedString = Marshal.AllocCoTaskMem((int)MaxBufSize * Marshal.SystemDefaultCharSize);
         try {
           bytesReceived = GetPrivateProfileSection(sectName, pReturnedString, MaxBufSize, fnIni);
-          rStrEntries = ConvertNullSeperatedStringToStringArray(pReturnedString, bytesReceived);
+          rStrEntries = ConvertNullSeparatedStringToStringArray(pReturnedString, bytesReceived);
         } finally {
             Marshal.FreeCoTaskMem(pReturnedString);
         }

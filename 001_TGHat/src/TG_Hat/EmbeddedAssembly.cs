@@ -22,7 +22,7 @@ namespace TG_Hat {
             }
         }
 
-        public static void Load2(string ns, string fileName) {
+        public static void Load(string ns, string fileName) {
             Assembly asm = Assembly.Load(GetEmbeddedBytes(ns, fileName));
             dAssemblies[asm.GetName().Name] = asm;
         }

@@ -89,8 +89,8 @@ namespace TG_Hat {
         public class clsDevice {
             public int Number;
             public string IP = string.Empty; //192.168.11.123
-            public int UDPPortSend = 75;
-            public int UDPPortListen = 77;
+            public int UDPPortSend = clsHat.defUDPPortSend;
+            public int UDPPortListen = clsHat.defUDPPortListen;
             public string usr = "admin";
             public string pwd = "anel";
             public string comment = string.Empty;
@@ -176,9 +176,6 @@ namespace TG_Hat {
         }
 
         public GSThat(string fnTgHatIni = "") {
-            HashSet<string> reqErrBackCols = new HashSet<string>(new string[] { // from rfid_reader
-                 "G", "Ylo", "Yhi", "Rlo", "Rhi", "E"});
-
             appName = Assembly.GetExecutingAssembly().GetName().Name; //"TG-HatDashboard"
 
             fnExeFull = Assembly.GetExecutingAssembly().Location;
@@ -225,7 +222,7 @@ namespace TG_Hat {
 
             // log4net is loaded from embedded resources before anything touches log4net types;
             // initLogging depends on this.
-            EmbeddedAssembly.Load2(typeof(GSThat).Namespace, "log4net.dll");
+            EmbeddedAssembly.Load(typeof(GSThat).Namespace, "log4net.dll");
 
             AppDomain.CurrentDomain.AssemblyResolve += EmbeddedAssembly.CurrentDomain_AssemblyResolve;  // if TG_Hat.dll is embedded too
 
@@ -497,8 +494,8 @@ namespace TG_Hat {
             // Count-1.
             for (int i = 1; i < dDevices.Count; i++) {
                 clsDevice dev = dDevices[i];
-                dbg(@"Sending " + LANROREX.quot("wer da?") + " to Device with IP " + dev.IP + @" to UDP port " + dev.UDPPortSend.ToString());
-                cHat.SendUDP(dev.IP, dev.UDPPortSend, "wer da?");
+                dbg(@"Sending " + LANROREX.quot(clsHat.cWerda) + " to Device with IP " + dev.IP + @" to UDP port " + dev.UDPPortSend.ToString());
+                cHat.SendUDP(dev.IP, dev.UDPPortSend, clsHat.cWerda);
             }
         }
 
@@ -671,19 +668,19 @@ namespace TG_Hat {
             lstGroupEntry.Clear();
 
             // get devices:
-            int devciecount = CountDEVICEsections();
-            dbg(devciecount.ToString() + @" [DEVICE] definitions found in TG-Hat.ini");
+            int deviceCount = CountDEVICEsections();
+            dbg(deviceCount.ToString() + @" [DEVICE] definitions found in TG-Hat.ini");
 
-            if (devciecount < 1) {
+            if (deviceCount < 1) {
                 return "TG-Hat.ini must contain at least one section " + LANROREX.quot("[DEVICE1]") + " with entry " + LANROREX.quot("IP=") + ".";
             }
 
             // Slot 0 holds null so device N sits at key N. Count is therefore one more than the
             // device count, and every loop here runs from 1 to Count-1.
             dDevices = new Dictionary<int, clsDevice>() { { 0, null } }; // First Device has index 1
-            for (int i = 1; i <= devciecount; i++) {
+            for (int i = 1; i <= deviceCount; i++) {
                 string secName = secDev + i.ToString();
-                dbg("Processing device \"[" + secName + "]\" (" + i.ToString() + @" of " + devciecount.ToString() + @")");
+                dbg("Processing device \"[" + secName + "]\" (" + i.ToString() + @" of " + deviceCount.ToString() + @")");
 
                 string ip = ini.ReadStr(secName, "IP");
 

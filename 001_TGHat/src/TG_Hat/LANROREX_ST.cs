@@ -39,7 +39,7 @@ namespace TG_Hat
             public GSThat.aRelay twrRelay; // dito, twr based
             public Int32 posInTower; // 0-based array to mimic relay position, which then can be matched
             public Int32 yPos;
-            public byte stat; // 0=off, 1=on, 2=blink
+            public byte stat; // 0=off, 1=on, 3=flash
         }
 
         public class aTower
@@ -132,8 +132,8 @@ namespace TG_Hat
             bool bOK = lanrorexHat.ini.GetSection(secTwrs, tmp, maxLengthTwrLabel, true);
             if (!bOK)
             {
-                tmp.TryGetValue("ERR", out string szDBERR);
-                return szDBERR;
+                tmp.TryGetValue("ERR", out string err);
+                return err;
             }
 
             // they were good...
@@ -214,7 +214,7 @@ namespace TG_Hat
 
             for (int i = 1; i <= 10; i++)
             {
-                final += twr.LEDs[i].twrRelay.relVerbName.PadRight(10,' '); // pad to 10 on the right only...
+                final += twr.LEDs[i].twrRelay.relVerbName.PadRight(GSThat.maxLengthRelVerbName, ' '); // pad to 10 on the right only...
                 if (i < 10)
                 {
                     final += " : ";
