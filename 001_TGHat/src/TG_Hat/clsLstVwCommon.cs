@@ -153,15 +153,15 @@ namespace TG_Hat
                         foreach (ListViewItem lvi in lv.Items)
                         {
                             // add the container's LastInvText value at the beginning of the string
-                            if (!((string)lvi.SubItems[col].Text).Equals(cToBeFilled))
+                            if (!lvi.SubItems[col].Text.Equals(cToBeFilled))
                                 lvi.SubItems[col].Text = lvi.Tag + lvi.SubItems[col].Text;
                         }
                     else
                         foreach (ListViewItem lvi in lv.Items)
                         {
                             // let it as it is if "n/a"
-                            if (!((string)lvi.SubItems[col].Text).Equals(cToBeFilled))
-                                lvi.SubItems[col].Text = ((string)lvi.SubItems[col].Text).Substring(1); // cut away the LastInvText
+                            if (!lvi.SubItems[col].Text.Equals(cToBeFilled))
+                                lvi.SubItems[col].Text = lvi.SubItems[col].Text.Substring(1); // cut away the LastInvText
                         }
                     break;
 

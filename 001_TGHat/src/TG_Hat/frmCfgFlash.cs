@@ -64,9 +64,8 @@ namespace TG_Hat
 
         string ChecksOK()
         {
-            foreach (object obj in grp.Controls)
+            foreach (Control ctrl in grp.Controls)
             {
-                Control ctrl = obj as Control;
                 // The exact type match skips labels and would also skip any TextBox subclass, so
                 // every value field must be a plain TextBox placed directly in grp.
                 if (ctrl.GetType() == typeof(TextBox))
@@ -115,25 +114,24 @@ namespace TG_Hat
                 return;
             }
 
-            string section = "FLASHMODES";
             // Slow
-            lanrorexHat.ini.WriteStr(section, "Slow", txtSlowOn.Text.Trim() + "," + txtSlowOff.Text.Trim());
+            lanrorexHat.ini.WriteStr(GSThat.secFlashModes, "Slow", txtSlowOn.Text.Trim() + "," + txtSlowOff.Text.Trim());
             lanrorexHat.dFlashmodes["Slow"].msON = System.Convert.ToUInt16(txtSlowOn.Text.Trim());
             lanrorexHat.dFlashmodes["Slow"].msOFF = System.Convert.ToUInt16(txtSlowOff.Text.Trim());
             // Std
-            lanrorexHat.ini.WriteStr(section, "Std", "  " + txtStdOn.Text.Trim() + "," + txtStdOff.Text.Trim());
+            lanrorexHat.ini.WriteStr(GSThat.secFlashModes, "Std", "  " + txtStdOn.Text.Trim() + "," + txtStdOff.Text.Trim());
             lanrorexHat.dFlashmodes["Std"].msON = System.Convert.ToUInt16(txtStdOn.Text.Trim());
             lanrorexHat.dFlashmodes["Std"].msOFF = System.Convert.ToUInt16(txtStdOff.Text.Trim());
             // Quick
-            lanrorexHat.ini.WriteStr(section, "Quick", txtQuickOn.Text.Trim() + "," + txtQuickOff.Text.Trim());
+            lanrorexHat.ini.WriteStr(GSThat.secFlashModes, "Quick", txtQuickOn.Text.Trim() + "," + txtQuickOff.Text.Trim());
             lanrorexHat.dFlashmodes["Quick"].msON = System.Convert.ToUInt16(txtQuickOn.Text.Trim());
             lanrorexHat.dFlashmodes["Quick"].msOFF = System.Convert.ToUInt16(txtQuickOff.Text.Trim());
             // User1
-            lanrorexHat.ini.WriteStr(section, "User1", txtUser1On.Text.Trim() + "," + txtUser1Off.Text.Trim());
+            lanrorexHat.ini.WriteStr(GSThat.secFlashModes, "User1", txtUser1On.Text.Trim() + "," + txtUser1Off.Text.Trim());
             lanrorexHat.dFlashmodes["User1"].msON = System.Convert.ToUInt16(txtUser1On.Text.Trim());
             lanrorexHat.dFlashmodes["User1"].msOFF = System.Convert.ToUInt16(txtUser1Off.Text.Trim());
             // User2
-            lanrorexHat.ini.WriteStr(section, "User2", txtUser2On.Text.Trim() + "," + txtUser2Off.Text.Trim());
+            lanrorexHat.ini.WriteStr(GSThat.secFlashModes, "User2", txtUser2On.Text.Trim() + "," + txtUser2Off.Text.Trim());
             lanrorexHat.dFlashmodes["User2"].msON = System.Convert.ToUInt16(txtUser2On.Text.Trim());
             lanrorexHat.dFlashmodes["User2"].msOFF = System.Convert.ToUInt16(txtUser2Off.Text.Trim());
             Close();

@@ -1343,7 +1343,7 @@ namespace TG_Hat
       this.Name = "frmDash";
       this.Text = "frmDash";
       this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.frmDash_FormClosing);
-      this.Load += new System.EventHandler(this.frmMain_Load);
+      this.Load += new System.EventHandler(this.frmDash_Load);
       this.Shown += new System.EventHandler(this.frmDash_Shown);
       this.grpCfgDev.ResumeLayout(false);
       this.grpRelays.ResumeLayout(false);

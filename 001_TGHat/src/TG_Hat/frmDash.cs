@@ -86,7 +86,7 @@ namespace TG_Hat
     /// </summary>
     class grpRecord
     {
-      public Color grpGol;
+      public Color grpCol;
       public int memberCount;
     }
     Dictionary<string, grpRecord> dGroups = new Dictionary<string, grpRecord>();
@@ -211,7 +211,7 @@ namespace TG_Hat
         relCtls[i].txtVerbName.Font = fnt;
         relCtls[i].txtVerbName.ForeColor = Color.Navy;
         // 10 characters match the padding width used when sensor lines are written.
-        relCtls[i].txtVerbName.MaxLength = 10;
+        relCtls[i].txtVerbName.MaxLength = GSThat.maxLengthRelVerbName;
         relCtls[i].txtVerbName.Tag = i;
         relCtls[i].txtVerbName.TabIndex = sn++;
         relCtls[i].txtVerbName.Leave += new System.EventHandler(this.txtVerbName_Leave);
@@ -242,7 +242,7 @@ namespace TG_Hat
         relCtls[i].txtGroup.Size = new Size(GSTgraph.cp(this, 58), 0);
         relCtls[i].txtGroup.Font = fnt;
         relCtls[i].txtGroup.ForeColor = Color.Navy;
-        relCtls[i].txtGroup.MaxLength = 7;
+        relCtls[i].txtGroup.MaxLength = GSThat.maxLengthRelGroupName;
         relCtls[i].txtGroup.Tag = i;
         relCtls[i].txtGroup.TabIndex = sn++;
         relCtls[i].txtGroup.Enter += new System.EventHandler(this.txtGroup_Enter);
@@ -255,7 +255,7 @@ namespace TG_Hat
         relCtls[i].txtPrio.Font = fnt;
         relCtls[i].txtPrio.ForeColor = Color.Navy;
         // Two digits plus the >= 0 check limit the prio to 0..99.
-        relCtls[i].txtPrio.MaxLength = 2;
+        relCtls[i].txtPrio.MaxLength = GSThat.maxLengthRelGroupPrio;
         relCtls[i].txtPrio.Tag = i;
         relCtls[i].txtPrio.TabIndex = sn++;
         relCtls[i].txtPrio.Leave += txtIntField_Leave;
@@ -266,7 +266,7 @@ namespace TG_Hat
         relCtls[i].txtDescr.Size = new Size(GSTgraph.cp(this, 386), 0);
         relCtls[i].txtDescr.Font = fnt;
         relCtls[i].txtDescr.ForeColor = Color.Navy;
-        relCtls[i].txtDescr.MaxLength = 54;
+        relCtls[i].txtDescr.MaxLength = GSThat.maxLengthRelDescr;
         relCtls[i].txtDescr.Tag = i;
         relCtls[i].txtDescr.TabIndex = sn++;
         relCtls[i].txtDescr.KeyPress += new KeyPressEventHandler(txtField_KeyPress);
@@ -399,7 +399,7 @@ namespace TG_Hat
       }
     }
 
-    private void frmMain_Load(object sender, EventArgs e)
+    private void frmDash_Load(object sender, EventArgs e)
     {
       AutoScaleMode = AutoScaleMode.Dpi;
       btnSvcSTART.Image = GSTgraph.Resize48pxImageDpiDependent(this, btnSvcSTART.Image);
@@ -466,7 +466,7 @@ namespace TG_Hat
       try
       {
         // Parse errors are ignored. The range check below supplies the default.
-        lastDevIdx = Convert.ToInt32(lanrorexHat.ini.ReadStr("DASHBOARD", cLastDevIdx, null, 255));
+        lastDevIdx = Convert.ToInt32(lanrorexHat.ini.ReadStr(GSThat.secDashBoard, cLastDevIdx, null, 255));
       }
       catch (Exception)
       {
@@ -507,7 +507,7 @@ namespace TG_Hat
       try
       {
         // Stored as "top,left". A missing or bad entry keeps the designer position.
-        var topLeft = lanrorexHat.ini.ReadStr("DASHBOARD", "DashWin", null, 255).Split(',');
+        var topLeft = lanrorexHat.ini.ReadStr(GSThat.secDashBoard, "DashWin", null, 255).Split(',');
         this.Top = GSTgraph.cp(this,Convert.ToInt32(topLeft[0]));
         this.Left = GSTgraph.cp(this, Convert.ToInt32(topLeft[1]));
       }
@@ -523,7 +523,7 @@ namespace TG_Hat
       lastSensIdx = 1;
       try
       {
-        lastSensIdx = Convert.ToInt32(lanrorexHat.ini.ReadStr("DASHBOARD", cLastSensIdx, null, 255));
+        lastSensIdx = Convert.ToInt32(lanrorexHat.ini.ReadStr(GSThat.secDashBoard, cLastSensIdx, null, 255));
       }
       catch (Exception)
       {
@@ -553,7 +553,7 @@ namespace TG_Hat
       }
       try
       {
-        lastTwrIdx = Convert.ToInt32(lanrorexHat.ini.ReadStr("DASHBOARD", cLastTwrIdx, null, 255));
+        lastTwrIdx = Convert.ToInt32(lanrorexHat.ini.ReadStr(GSThat.secDashBoard, cLastTwrIdx, null, 255));
       }
       catch (Exception)
       {
@@ -631,7 +631,7 @@ namespace TG_Hat
       ComboBox cmb = sender as ComboBox;
       int tag = (int)cmb.Tag;
 
-      bool inUse = !relCtls[tag].cmbCol.Text.Equals("Not in use");
+      bool inUse = !relCtls[tag].cmbCol.Text.Equals(GSThat.cNotInUse);
       relCtls[tag].txtVerbName.Visible = inUse;
       relCtls[tag].cmbFlash.Visible = inUse;
       relCtls[tag].txtGroup.Visible = inUse;
@@ -756,7 +756,7 @@ namespace TG_Hat
             sCol = relCtls[relx].cmbCol.Text;   //that one displayed
           else
             sCol = device.arrRelays[relx].relCol.colName;
-          if (sCol == "Not in use") continue;
+          if (sCol == GSThat.cNotInUse) continue;
 
           string sGrp;
           if (devx == devNoDisplayed)
@@ -787,7 +787,7 @@ namespace TG_Hat
       int initGrIdx = 0;
       foreach (KeyValuePair<string, grpRecord> kvp in dGroups)
       {
-        kvp.Value.grpGol = grColors[initGrIdx++];
+        kvp.Value.grpCol = grColors[initGrIdx++];
         // The palette wraps: with 9 shared groups the 9th gets grColors[0] again.
         if (initGrIdx >= grColors.Length) initGrIdx = 0;
       }
@@ -798,7 +798,7 @@ namespace TG_Hat
         string s1 = relCtls[relx].txtGroup.Text;
         if (dGroups.TryGetValue(s1, out grpRecord record))
         {
-          if (!relCtls[relx].cmbCol.Text.Equals("Not in use")) relCtls[relx].relPnl.BackColor = record.grpGol;
+          if (!relCtls[relx].cmbCol.Text.Equals(GSThat.cNotInUse)) relCtls[relx].relPnl.BackColor = record.grpCol;
           else relCtls[relx].relPnl.BackColor = grpRelays.BackColor;
         }
         else relCtls[relx].relPnl.BackColor = grpRelays.BackColor;
@@ -813,8 +813,7 @@ namespace TG_Hat
 
     private void btnAddDev_Click(object sender, EventArgs e)
     {
-      int tmpDevIdx = cmbDevNo.SelectedIndex + 1;
-      askSaveChanges(tmpDevIdx);
+      askSaveChanges(cmbDevNo.SelectedIndex + 1);
 
       GSThat.clsDevice objNew = new GSThat.clsDevice();
       // Numbers are contiguous from 1, so the new device is count+1 and sits at combo index
@@ -960,11 +959,11 @@ namespace TG_Hat
         if (!rslt.Equals(DialogResult.Yes)) return;
       }
       //------------so far, so good----------proceed--------------------
-      string sevNo = "DEVICE" + devNo.ToString();
+      string secName = GSThat.secDev + devNo.ToString();
       // Order matters here. The section is removed from the ini, the dictionary entry goes,
       // AdjustDevNos shifts the higher section headers down in the file text, and ini_readDevices
       // reloads. After that, dictionary keys and ini section numbers match again.
-      lanrorexHat.ini.DeleteSection(sevNo);
+      lanrorexHat.ini.DeleteSection(secName);
       lanrorexHat.dDevices.Remove(devNo);
       cmbDevNo.Items.Clear();
       for (int i = 1; i < lanrorexHat.dDevices.Count; i++)
@@ -1131,15 +1130,15 @@ namespace TG_Hat
       if (sEdit.Equals(String.Empty))
       {
         MessageBox.Show("Relay label must contain a unique name.", "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
-        ((TextBox)sender).Focus();
+        txt.Focus();
         onCheckError = true;
         return;
       }
-      string sDup = RelNameExists(sEdit, cmbDevNo.SelectedIndex + 1, (int)((TextBox)sender).Tag);
+      string sDup = RelNameExists(sEdit, cmbDevNo.SelectedIndex + 1, (int)txt.Tag);
       if (!sDup.Equals(String.Empty))
       {
         MessageBox.Show("A relay label must be unique (case insensitive!).\r\n[" + sDup + "] is already named " + LANROREX.quot(sEdit) + ".", "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
-        ((TextBox)sender).Focus();
+        txt.Focus();
         onCheckError = true;
         return;
       }
@@ -1303,11 +1302,11 @@ namespace TG_Hat
       btnSaveVIRTUALMODE_Click(this, e);
       // Position is stored in 96-dpi units and scaled back with cp in Load. The window was
       // restored from minimized above so Top/Left are real coordinates.
-      lanrorexHat.ini.WriteStr("DASHBOARD", "DashWin", GSTgraph.cpTo96(this,this.Top).ToString() + "," + GSTgraph.cpTo96(this, this.Left).ToString());
-      lanrorexHat.ini.WriteStr("DASHBOARD", cLastDevIdx, (cmbDevNo.SelectedIndex + 1).ToString());
+      lanrorexHat.ini.WriteStr(GSThat.secDashBoard, "DashWin", GSTgraph.cpTo96(this,this.Top).ToString() + "," + GSTgraph.cpTo96(this, this.Left).ToString());
+      lanrorexHat.ini.WriteStr(GSThat.secDashBoard, cLastDevIdx, (cmbDevNo.SelectedIndex + 1).ToString());
       // With no selection this writes 0. Load treats values below 1 as 1.
-      lanrorexHat.ini.WriteStr("DASHBOARD", cLastSensIdx, (cmbSensLabel.SelectedIndex + 1).ToString());
-      lanrorexHat.ini.WriteStr("DASHBOARD", cLastTwrIdx, (cmbTwrLabel.SelectedIndex + 1).ToString());
+      lanrorexHat.ini.WriteStr(GSThat.secDashBoard, cLastSensIdx, (cmbSensLabel.SelectedIndex + 1).ToString());
+      lanrorexHat.ini.WriteStr(GSThat.secDashBoard, cLastTwrIdx, (cmbTwrLabel.SelectedIndex + 1).ToString());
       lanrorexHat.frmeMessage("END");
     }
 
@@ -1439,11 +1438,11 @@ namespace TG_Hat
     {
       if (newRelDef == null) newRelDef = new GSThat.clsRelayDefs() { RelG = cmbGr.Text, RelYlo = cmbYlo.Text, RelYhi = cmbYhi.Text, RelRlo = cmbRlo.Text, RelRhi = cmbRhi.Text, RelE = cmbErr.Text };
 
-      int padSi = 10;   //gets trimmed later, user shall get a bit more space
-      string l7 = new string(' ', 30 - sLabel.Length) + "G:" + newRelDef.RelG.PadRight(padSi) + " | Ylo:" + newRelDef.RelYlo.PadRight(padSi) + " | Yhi:" + newRelDef.RelYhi.PadRight(padSi) + " | Rlo:" + newRelDef.RelRlo.PadRight(padSi) + " | Rhi:" + newRelDef.RelRhi.PadRight(padSi)
+      int padSi = GSThat.maxLengthRelVerbName;   //gets trimmed later, user shall get a bit more space
+      string iniLine = new string(' ', GSThat.maxLengthSensorNameTG - sLabel.Length) + "G:" + newRelDef.RelG.PadRight(padSi) + " | Ylo:" + newRelDef.RelYlo.PadRight(padSi) + " | Yhi:" + newRelDef.RelYhi.PadRight(padSi) + " | Rlo:" + newRelDef.RelRlo.PadRight(padSi) + " | Rhi:" + newRelDef.RelRhi.PadRight(padSi)
         + " | E:" + newRelDef.RelE.PadRight(padSi) + " ;" + lanrorexHat.dSensors[sLabel].location;
       // TrimEnd drops the padding left at the end when the location is empty.
-      lanrorexHat.ini.WriteStr("SENSORS", sLabel, l7.TrimEnd());
+      lanrorexHat.ini.WriteStr(GSThat.secSens, sLabel, iniLine.TrimEnd());
       lanrorexHat.dSensors[sLabel].relDefs = newRelDef;
       // Cleared so that the selection handler, which runs after saves, does not prompt again for a
       // sensor just written.
@@ -1493,7 +1492,7 @@ namespace TG_Hat
       //---------delete visual object on Dashboard---------
       int selIdx = cmbSensLabel.SelectedIndex;                          //internal property of combo box
       string label = cmbSensLabel.Text;
-      lanrorexHat.ini.WriteStr("SENSORS", label, null);
+      lanrorexHat.ini.WriteStr(GSThat.secSens, label, null);
       // Cleared as saveSensorCore does, so that the selection handler does not prompt for the
       // sensor removed here, whatever has the focus.
       previousSelectedSensLabel = string.Empty;
@@ -1542,10 +1541,10 @@ namespace TG_Hat
         lanrorexHat.dSensors.Add(sensor.label, sensor);
         cmbSensLabel.Items.Add(sensor.label);
         // Same layout as saveSensorCore with all six relays "-", written without TrimEnd.
-        string padSi = "-".PadRight(10);
-        string l7 = new string(' ', 30 - sensor.label.Length) + "G:" + padSi + " | Ylo:" + padSi + " | Yhi:" + padSi +
+        string padSi = "-".PadRight(GSThat.maxLengthRelVerbName);
+        string iniLine = new string(' ', GSThat.maxLengthSensorNameTG - sensor.label.Length) + "G:" + padSi + " | Ylo:" + padSi + " | Yhi:" + padSi +
           " | Rlo:" + padSi + " | Rhi:" + padSi + " | E:" + padSi + " ;" + sensor.location;
-        lanrorexHat.ini.WriteStr("SENSORS", sensor.label, l7);
+        lanrorexHat.ini.WriteStr(GSThat.secSens, sensor.label, iniLine);
         // Each newly added sensor is selected in turn, which fires the selection handler and may
         // prompt for the sensor shown before.
         cmbSensLabel.SelectedIndex = cmbSensLabel.Items.Count - 1;
@@ -1658,7 +1657,7 @@ namespace TG_Hat
       lanrorexHat.dbgInf("User clicked START service.");
       try
       {
-        ServiceController svc = new ServiceController("TG-HatService");
+        ServiceController svc = new ServiceController(GSThat.cSvcName);
         svc.Start();
       }
       catch (Exception ex)
@@ -1674,7 +1673,7 @@ namespace TG_Hat
       lanrorexHat.dbgInf("User clicked STOP service.");
       try
       {
-        ServiceController svc = new ServiceController("TG-HatService");
+        ServiceController svc = new ServiceController(GSThat.cSvcName);
         svc.Stop();
       }
       catch (Exception ex)
@@ -1692,21 +1691,21 @@ namespace TG_Hat
       // the start wait gets 15000 ms. WaitForStatus throws when a wait expires, and that lands in
       // the catch below.
       double TimeOutMilliSec = 20000;     //20 secs assumed
-      ServiceController svc = new ServiceController("TG-HatService");
+      ServiceController svc = new ServiceController(GSThat.cSvcName);
       try
       {
         int ms1 = Environment.TickCount;
-        TimeSpan tsReaming = TimeSpan.FromMilliseconds(TimeOutMilliSec);
+        TimeSpan tsRemaining = TimeSpan.FromMilliseconds(TimeOutMilliSec);
         svc.Stop();
         // The calls on svc run on the UI thread. DoEvents lets the form process pending messages
         // between stop and start.
         Application.DoEvents();              //exit from thread and save control to form (otherwise infinite loop, app hangs)
-        svc.WaitForStatus(ServiceControllerStatus.Stopped, tsReaming);      //in fact not waiting here on success
+        svc.WaitForStatus(ServiceControllerStatus.Stopped, tsRemaining);      //in fact not waiting here on success
         int ms2 = Environment.TickCount;
-        tsReaming = TimeSpan.FromMilliseconds(TimeOutMilliSec - (ms2 - ms1));
+        tsRemaining = TimeSpan.FromMilliseconds(TimeOutMilliSec - (ms2 - ms1));
         Application.DoEvents();              //exit from thread and save control to form
         svc.Start();
-        svc.WaitForStatus(ServiceControllerStatus.Running, tsReaming);      //in fact not waiting here on success
+        svc.WaitForStatus(ServiceControllerStatus.Running, tsRemaining);      //in fact not waiting here on success
       }
       catch (Exception ex)
       {
@@ -1797,7 +1796,7 @@ namespace TG_Hat
       }
     }
 
-    clsSvcHlp svcHlp = new clsSvcHlp("TG-HatService");
+    clsSvcHlp svcHlp = new clsSvcHlp(GSThat.cSvcName);
 
     /// <summary>
     /// Polled every 333 ms. svcStat is stored for EnDisButtons, which reads the field rather than a
@@ -1869,7 +1868,7 @@ namespace TG_Hat
       // Delete stays disabled with a single tower.
       if (selIdx >= 0) cmbTwrLabel.SelectedIndex = selIdx; else cmbTwrLabel.SelectedIndex = 0;
       btnDelTwr.Enabled = (lanrorexST.twrCount() > 1);
-      lanrorexHat.ini.WriteStr("TOWERS", label, null);
+      lanrorexHat.ini.WriteStr(LANROREX_ST.secTwrs, label, null);
     }
 
     /// <summary>
@@ -1879,9 +1878,9 @@ namespace TG_Hat
     private void grpTwr_Leave(object sender, EventArgs e)
     {
       string lbl = cmbTwrLabel.Text;
-      string sommentNow = txtTwrComment.Text;
+      string commentNow = txtTwrComment.Text;
       lanrorexST.dTowerDefs.TryGetValue(lbl, out LANROREX_ST.aTower twr);
-      bool changed = !sommentNow.Equals(twr.comment);
+      bool changed = !commentNow.Equals(twr.comment);
       if (!changed)
       {
         string dispCmb = string.Empty;
@@ -1918,7 +1917,7 @@ namespace TG_Hat
     private void btnSaveVIRTUALMODE_Click(object sender, EventArgs e)
     {
       lanrorexHat.VIRTUALMODE = chkVIRTUALMODE.Checked;
-      lanrorexHat.ini.WriteStr("DASHBOARD", "VirtualMode", LANROREX.boolTo01(lanrorexHat.VIRTUALMODE));
+      lanrorexHat.ini.WriteStr(GSThat.secDashBoard, GSThat.cEntryVIRTUALMODE, LANROREX.boolTo01(lanrorexHat.VIRTUALMODE));
     }
 
     private void btnCheckVsSCX_Click(object sender, EventArgs e)
@@ -1965,13 +1964,12 @@ namespace TG_Hat
 
     private void btnLastSensStat_Click(object sender, EventArgs e)
     {
-      string ldn = "Last Sensor Status";
       // Looks up the status window by its exact caption. 0 means none is open and a new form is
       // created.
-      int hWnd = FindWindow(null, ldn);
+      int hWnd = FindWindow(null, GSThat.cLSSWinTitle);
       if(hWnd == 0)
       {
-        frmSensStat frm = new TG_Hat.frmSensStat(lanrorexHat);
+        frmSensStat frm = new frmSensStat(lanrorexHat);
         frm.Show();
       }
       else

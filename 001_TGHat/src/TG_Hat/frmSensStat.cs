@@ -26,7 +26,6 @@ namespace TG_Hat
             public Color        colBG;
             public int          cnt;
         }
-        private LANROREX             mG              = new LANROREX();
         /// <summary>
         /// Holds indexes 0..4, matching every Tag value set in RefreshSensStatus.
         /// </summary>
@@ -147,7 +146,7 @@ namespace TG_Hat
                     }
                     //
                     // get polling source
-                    item.SubItems.Add(scx.scxPort2Str(a.SCPort).ToString());
+                    item.SubItems.Add(scx.scxPort2Str(a.SCPort));
                     item.SubItems.Add(a.IPAddr);
                     item.SubItems.Add(a.Description);
                 }
@@ -162,7 +161,7 @@ namespace TG_Hat
             Dictionary<string, string> dSensLastStatus =
                 new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
             // [LASTSENSORSTATUS] section contains Label | Last Status
-            if (!lanrorexHat.iniLastStatus.GetSection("LASTSENSORSTATUS", dSensLastStatus, 0, true))
+            if (!lanrorexHat.iniLastStatus.GetSection(GSThat.secLastSensStat, dSensLastStatus, 0, true))
             {
                 // If the section can't be read, rows, colours, counters and summary keep their
                 // previous values.
@@ -384,7 +383,7 @@ namespace TG_Hat
             {
 
             }
-            Text = "Last Sensor Status";
+            Text = GSThat.cLSSWinTitle;
             // The order matters. The stats must exist before the first refresh, the rows before
             // statuses are applied, and the statuses before the one sort below.
             initStats();
