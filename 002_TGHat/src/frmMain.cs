@@ -76,7 +76,7 @@ namespace TG_Hat
                     btn.BackColor = lanrorexHat.dDevices[devNo].arrRelays[relNo].relCol.colIDE;
                     btn.Refresh();
                 }));
-                await Task.Delay(Convert.ToInt32(lanrorexHat.dDevices[devNo].arrRelays[relNo].relFlashmode.msON));
+                await Task.Delay(lanrorexHat.dDevices[devNo].arrRelays[relNo].relFlashmode.msON);
                 // Stopped: the colour RefreshUI set (OFF or steady ON) stays.
                 if (((int) btn.Tag) == 0)
                 {
@@ -86,7 +86,7 @@ namespace TG_Hat
                     btn.BackColor = fMain.defColOFF;
                     btn.Refresh();
                 }));
-                await Task.Delay(Convert.ToInt32(lanrorexHat.dDevices[devNo].arrRelays[relNo].relFlashmode.msOFF));
+                await Task.Delay(lanrorexHat.dDevices[devNo].arrRelays[relNo].relFlashmode.msOFF);
             }
         }
 
@@ -114,7 +114,7 @@ namespace TG_Hat
                 // The value is "top,left", written in FormClosing through cpTo96 and read back
                 // here through cp. A missing or malformed value is ignored, and the designer
                 // position stays.
-                string str = LANROREX.GetRegKey(Registry.CurrentUser, @"SOFTWARE\Sytefen\EVDEFEN-Hat\", "winPosDev#" + devNo.ToString());
+                string str = LANROREX.GetRegKey(Registry.CurrentUser, @"SOFTWARE\Sytefen\EVDEFEN-Hat\", GSThat.cRegPosPrefixStdMon + devNo.ToString());
                 if (!string.IsNullOrEmpty(str))
                 {
                     string[] strArray = str.Split(new char[] { ',' });
@@ -188,12 +188,12 @@ namespace TG_Hat
                 for (int i = 0; i < regKeyAllEntries.Length; i++)
                 {
                     string strVal = regKeyAllEntries[i];
-                    if (strVal.StartsWith("winPosDev#"))
+                    if (strVal.StartsWith(GSThat.cRegPosPrefixStdMon))
                     {
-                        int num2;
+                        int entryDevNo;
                         try
                         {
-                            num2 = Convert.ToInt32(strVal.Substring("winPosDev#".Length));
+                            entryDevNo = Convert.ToInt32(strVal.Substring(GSThat.cRegPosPrefixStdMon.Length));
                         }
                         catch (Exception)
                         {
@@ -201,9 +201,9 @@ namespace TG_Hat
                         }
                         // Entries numbered above devCount() are deleted. Entries whose suffix is
                         // not a number are kept.
-                        if (num2 > lanrorexHat.devCount())
+                        if (entryDevNo > lanrorexHat.devCount())
                         {
-                            LANROREX.DelRegKeyEntry(Registry.CurrentUser, @"SOFTWARE\Sytefen\EVDEFEN-Hat\", "winPosDev#" + num2.ToString());
+                            LANROREX.DelRegKeyEntry(Registry.CurrentUser, @"SOFTWARE\Sytefen\EVDEFEN-Hat\", GSThat.cRegPosPrefixStdMon + entryDevNo.ToString());
                         }
                     }
                 }
@@ -231,7 +231,7 @@ namespace TG_Hat
         private void frmMain_FormClosing(object sender, FormClosingEventArgs e)
         {
             // Stored as "top,left" through cpTo96. readSettings reads it back through cp.
-            LANROREX.SetRegKey(Registry.CurrentUser, @"SOFTWARE\Sytefen\EVDEFEN-Hat\", "winPosDev#" + devNo.ToString(), GSTgraph.cpTo96(this, base.Top).ToString() + "," + GSTgraph.cpTo96(this, base.Left).ToString());
+            LANROREX.SetRegKey(Registry.CurrentUser, @"SOFTWARE\Sytefen\EVDEFEN-Hat\", GSThat.cRegPosPrefixStdMon + devNo.ToString(), GSTgraph.cpTo96(this, base.Top).ToString() + "," + GSTgraph.cpTo96(this, base.Left).ToString());
         }
 
         private void frmMain_Load(object sender, EventArgs e)
@@ -258,8 +258,9 @@ namespace TG_Hat
                 {
                     flashInfo = " (ON: " + relay.relFlashmode.msON.ToString() + "ms, OFF: " + relay.relFlashmode.msOFF.ToString() + "ms)";
                 }
-                string[] cJ = new string[] { "Color:\t\t", relay.relCol.colName, Environment.NewLine, "Label:\t\t", relay.relVerbName, Environment.NewLine, "Flashmode:\t", relay.relFlashmode.name, flashInfo, Environment.NewLine, "Group-Prio:\t", relay.relGroupName, "-", relay.relGroupPrio.ToString(), Environment.NewLine, "Description:\t", relay.relDescription };
-                this.toolTip.SetToolTip(GetBtn(i), string.Concat(cJ));
+                this.toolTip.SetToolTip(GetBtn(i), "Color:\t\t" + relay.relCol.colName + Environment.NewLine + "Label:\t\t" + relay.relVerbName + Environment.NewLine
+                    + "Flashmode:\t" + relay.relFlashmode.name + flashInfo + Environment.NewLine + "Group-Prio:\t" + relay.relGroupName + "-" + relay.relGroupPrio.ToString()
+                    + Environment.NewLine + "Description:\t" + relay.relDescription);
             }
         }
 
@@ -271,7 +272,7 @@ namespace TG_Hat
             if (e.Button == MouseButtons.Left)
             {
                 ReleaseCapture();
-                SendMessage(this.Handle, 0xa1, 2, 0);
+                SendMessage(this.Handle, WM_NCLBUTTONDOWN, HT_CAPTION, 0);
             }
         }
 
@@ -283,7 +284,7 @@ namespace TG_Hat
                 // The listener starts before the query is sent, so the device's reply can be
                 // received.
                 hat.StartUDPListener(lanrorexHat.dDevices[devNo].UDPPortListen);
-                hat.SendUDP(lanrorexHat.dDevices[devNo].IP, lanrorexHat.dDevices[devNo].UDPPortSend, "wer da?");
+                hat.SendUDP(lanrorexHat.dDevices[devNo].IP, lanrorexHat.dDevices[devNo].UDPPortSend, clsHat.cWerda);
                 // Runs the check at once instead of waiting for the first 5000 ms interval.
                 this.timWatch_Tick(this, null);
                 this.timWatch.Enabled = true;
@@ -642,21 +643,19 @@ namespace TG_Hat
         {
             // An empty sErr means the host did not answer a ping. "UDPPortErr" means it answers
             // but no status has arrived. Both cases disable all buttons.
-            if (string.IsNullOrEmpty(sErr) || sErr.Equals("UDPPortErr"))
+            if (string.IsNullOrEmpty(sErr) || sErr.Equals(clsHat.cUDPPortErr))
             {
                 fMain.lblDevInfo.ForeColor = Color.Red;
                 fMain.lblDevInfo.Font = new Font(fMain.lblDevInfo.Font, FontStyle.Bold);
                 fMain.lblDevInfo.Text = "No data. ";
                 if (string.IsNullOrEmpty(sErr))
                 {
-                    Label lblDevInfo = fMain.lblDevInfo;
-                    lblDevInfo.Text = lblDevInfo.Text + "Check device " + LANROREX.quot(lanrorexHat.dDevices[devNo].IP);
+                    fMain.lblDevInfo.Text += "Check device " + LANROREX.quot(lanrorexHat.dDevices[devNo].IP);
                     fMain.lblNote.Visible = false;
                 }
                 else
                 {
-                    Label label3 = fMain.lblDevInfo;
-                    label3.Text = label3.Text + "Are UDP ports " + lanrorexHat.dDevices[devNo].UDPPortSend.ToString() + " (send) and " + lanrorexHat.dDevices[devNo].UDPPortListen.ToString() + " (listen) correct?";
+                    fMain.lblDevInfo.Text += "Are UDP ports " + lanrorexHat.dDevices[devNo].UDPPortSend.ToString() + " (send) and " + lanrorexHat.dDevices[devNo].UDPPortListen.ToString() + " (listen) correct?";
                     fMain.lblNote.Text = cNoteRestart;
                     fMain.lblNote.Visible = true;
                 }
@@ -676,9 +675,9 @@ namespace TG_Hat
                     Button btn = fMain.GetBtn(i);
                     // A relay whose colour name is "Not in use" is disabled and shows the image
                     // instead of text.
-                    bool flag = lanrorexHat.dDevices[devNo].arrRelays[i].relCol.colName != "Not in use";
-                    btn.Enabled = flag;
-                    if (!flag)
+                    bool inUse = lanrorexHat.dDevices[devNo].arrRelays[i].relCol.colName != GSThat.cNotInUse;
+                    btn.Enabled = inUse;
+                    if (!inUse)
                     {
                         btn.Text = string.Empty;
                         btn.Image = img;
@@ -726,9 +725,9 @@ namespace TG_Hat
 
         private void timVIRTUAL_Tick(object sender, EventArgs e)
         {
-            string str = lanrorexHat.iniClientInfo.ReadStr("STATUS_FOR_VIRTUALMODE", "Device#" + devNo.ToString(), null, 0xff, true);
+            string relStat = lanrorexHat.iniClientInfo.ReadStr(GSThat.secStatForVirtual, "Device#" + devNo.ToString(), null, 0xff, true);
             // A missing or empty setting leaves the display unchanged for this tick.
-            if (!string.IsNullOrEmpty(str))
+            if (!string.IsNullOrEmpty(relStat))
             {
                 try
                 {
@@ -738,7 +737,7 @@ namespace TG_Hat
                     // 1 and relay 4 state 2. Fewer than eight characters throws and is shown as
                     // "No data". The report uses the configured IP, so the IP check in
                     // RcvdNewStatus passes.
-                    sInv = sInv + ":1.1.1.1:2.2.2.2:3.3.3.3.3.3:Nr.1," + str.Substring(0, 1) + ":Nr.2," + str.Substring(1, 1) + ":Nr.3," + str.Substring(2, 1) + ":Nr.4," + str.Substring(3, 1) + ":Nr.5," + str.Substring(4, 1) + ":Nr.6," + str.Substring(5, 1) + ":Nr.7," + str.Substring(6, 1) + ":Nr.8," + str.Substring(7, 1);
+                    sInv = sInv + ":1.1.1.1:2.2.2.2:3.3.3.3.3.3:Nr.1," + relStat.Substring(0, 1) + ":Nr.2," + relStat.Substring(1, 1) + ":Nr.3," + relStat.Substring(2, 1) + ":Nr.4," + relStat.Substring(3, 1) + ":Nr.5," + relStat.Substring(4, 1) + ":Nr.6," + relStat.Substring(5, 1) + ":Nr.7," + relStat.Substring(6, 1) + ":Nr.8," + relStat.Substring(7, 1);
                     sInv += ":0:80:IO-1,0,0:IO-2,0,0:IO-3,0,0:IO-4,0,0:IO-5,0,0:IO-6,0,0:IO-7,0,0:IO-8,0,0:xx.x°C:NET-PWRCTRL_0x.y:h:n:xor:";
                     RcvdNewStatus(sInv);
                 }
@@ -752,7 +751,7 @@ namespace TG_Hat
 
         private void timWatch_Tick(object sender, EventArgs e)
         {
-            if (!hat.IsHostPingable(lanrorexHat.dDevices[devNo].IP, 500))
+            if (!hat.IsHostPingable(lanrorexHat.dDevices[devNo].IP, timeOutMsPing))
             {
                 // offlineState makes a lost host refresh the UI only once. On recovery the status
                 // query is sent again, also only once.
@@ -767,14 +766,14 @@ namespace TG_Hat
                 if (this.offlineState)
                 {
                     this.offlineState = false;
-                    hat.SendUDP(lanrorexHat.dDevices[devNo].IP, lanrorexHat.dDevices[devNo].UDPPortSend, "wer da?");
+                    hat.SendUDP(lanrorexHat.dDevices[devNo].IP, lanrorexHat.dDevices[devNo].UDPPortSend, clsHat.cWerda);
                 }
                 // lblNote is hidden at load and on a failed ping. It becomes visible with a status
                 // report or the port message. Hidden here therefore means no status has been
                 // received since then.
                 if (!lblNote.Visible)
                 {
-                    RefreshUI(null, "UDPPortErr");
+                    RefreshUI(null, clsHat.cUDPPortErr);
                 }
             }
         }
@@ -811,13 +810,12 @@ namespace TG_Hat
 
         private void mnuRelayStatusInfo_Click(object sender, EventArgs e)
         {
-            string windowName = "Relay Status Info for Device #" + devNo.ToString();
             // If a window with exactly this title is already open, it is brought forward instead
             // of opening another.
-            int num = FindWindow(null, windowName);
-            if (num != 0)
+            int hWnd = FindWindow(null, GSThat.cRelInfoTitle + devNo.ToString());
+            if (hWnd != 0)
             {
-                SetForegroundWindow((IntPtr)num);
+                SetForegroundWindow((IntPtr)hWnd);
             }
             else
             {
@@ -828,23 +826,22 @@ namespace TG_Hat
 
         private void mnuShowLastLog_Click(object sender, EventArgs e)
         {
-            string str = lanrorexHat.iniClientInfo.ReadStr("LOGFILES", GSThat.cSvcName, null, 0xff, true);
-            string str2 = LANROREX.StartProgr(lanrorexHat.iniClientInfo.ReadStr("LOGVIEWER", "App", null, 0xff, true), LANROREX.quot(str), -2);
+            string logFile = lanrorexHat.iniClientInfo.ReadStr(GSThat.secLogFiles, GSThat.cSvcName, null, 0xff, true);
+            string err = LANROREX.StartProgr(lanrorexHat.iniClientInfo.ReadStr(GSThat.secLogViewer, "App", null, 0xff, true), LANROREX.quot(logFile), -2);
             // A non-empty result from StartProgr is shown as an error text.
-            if (!string.IsNullOrEmpty(str2))
+            if (!string.IsNullOrEmpty(err))
             {
-                MessageBox.Show(str2, "Error", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                MessageBox.Show(err, "Error", MessageBoxButtons.OK, MessageBoxIcon.Hand);
             }
         }
 
         private void mnuShowLastSensorStatus_Click(object sender, EventArgs e)
         {
-            string windowName = "Last Sensor Status";
-            int num = FindWindow(null, windowName);
-            if (num != 0)
+            int hWnd = FindWindow(null, GSThat.cLSSWinTitle);
+            if (hWnd != 0)
             {
-                ShowWindow((IntPtr)num, 1);
-                SetForegroundWindow((IntPtr)num);
+                ShowWindow((IntPtr)hWnd, SW_SHOWNORMAL);
+                SetForegroundWindow((IntPtr)hWnd);
             }
             else
             {
@@ -862,7 +859,7 @@ namespace TG_Hat
                 // A flashing relay (Tag "1") is always sent OFF. Otherwise only relays in use are
                 // sent, and only when the button colour shows a change is needed: for OFF a
                 // coloured button, for ON a button in the off colour.
-                if (((b.Tag.ToString() == "1") && (onOff == 0)) || ((lanrorexHat.dDevices[devNo].arrRelays[i].relCol.colName != "Not in use") && ((onOff != 0) || (b.BackColor != this.defColOFF)) && ((onOff != 1) || (b.BackColor == this.defColOFF))))
+                if (((b.Tag.ToString() == "1") && (onOff == 0)) || ((lanrorexHat.dDevices[devNo].arrRelays[i].relCol.colName != GSThat.cNotInUse) && ((onOff != 0) || (b.BackColor != this.defColOFF)) && ((onOff != 1) || (b.BackColor == this.defColOFF))))
                 {
                     hat.SwitchRelayONOFF(lanrorexHat.dDevices[devNo].IP, lanrorexHat.dDevices[devNo].UDPPortSend, onOff, i, lanrorexHat.dDevices[devNo].usr, lanrorexHat.dDevices[devNo].pwd);
                     // Commands are 100 ms apart and run on the UI thread, so switching all eight
@@ -896,17 +893,16 @@ namespace TG_Hat
                 string name = lanrorexHat.dDevices[devNo].arrRelays[index].relFlashmode.name;
                 // The flash item is enabled only with an ON time of at least 250 ms, and only
                 // while the relay is off.
-                bool flag = lanrorexHat.dDevices[devNo].arrRelays[index].relFlashmode.msON >= 250;
-                if (flag)
+                bool canFlash = lanrorexHat.dDevices[devNo].arrRelays[index].relFlashmode.msON >= 250;
+                if (canFlash)
                 {
-                    object[] objArray1 = new object[] { "ON #", str, ", flash (", name, ")" };
-                    this.mnuONflash.Text = string.Concat(objArray1);
+                    this.mnuONflash.Text = "ON #" + str + ", flash (" + name + ")";
                 }
                 else
                 {
                     this.mnuONflash.Text = "ON #" + str + ", (no flash configured)";
                 }
-                this.mnuONflash.Enabled = flag && this.mnuON.Enabled;
+                this.mnuONflash.Enabled = canFlash && this.mnuON.Enabled;
                 this.mnuONflash.Visible = !lanrorexHat.VIRTUALMODE;
                 this.mnuOFF.Enabled = currData.RelStatus[index] != 0;
                 this.mnuOFF.Text = "OFF #" + str;
@@ -941,7 +937,7 @@ namespace TG_Hat
         private static bool noPass()
         {
             // Each call on a password-error report shows the message box again.
-            if (currData.Intro.Equals("PASSWRDERR"))
+            if (currData.Intro.Equals(clsHat.cNoPass))
             {
                 MessageBox.Show("Password error (wrong password?)", "Error", MessageBoxButtons.OK, MessageBoxIcon.Hand);
                 return true;
@@ -964,7 +960,7 @@ namespace TG_Hat
 
         #endregion MenuItems
 
-        #region espController
+        #region Controls
         private Button btnR8;
         private Button btnR7;
         private Label lblNote;
@@ -980,7 +976,7 @@ namespace TG_Hat
         private Timer timWatch;
         private PictureBox pictureBox1;
         private Label lblVIRTUALMODE;
-        #endregion espController
+        #endregion Controls
 
         private class MyEventListener
         {
