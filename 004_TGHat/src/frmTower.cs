@@ -95,7 +95,7 @@ namespace TG_Hat
             if (m.Msg.Equals(132) )
             {
                 base.WndProc(ref m);
-                if ((IntPtr)m.Result == (IntPtr)1) {
+                if (m.Result == (IntPtr)1) {
                     Point screenPoint = new Point(m.LParam.ToInt32());
                     Point clientPoint = fMain.PointToClient(screenPoint);
                     if (clientPoint.Y <= RESIZE_HANDLE_SIZE) {
@@ -110,7 +110,7 @@ namespace TG_Hat
                         if (clientPoint.X <= RESIZE_HANDLE_SIZE)
                             m.Result = (IntPtr)10; //HTLEFT ;
                         else if (clientPoint.X < (Size.Width - RESIZE_HANDLE_SIZE))
-                            m.Result = (IntPtr)2; //HTCAPTION ;
+                            m.Result = (IntPtr)HT_CAPTION;
                         else
                             m.Result = (IntPtr)11; //HTRIGHT ;
                     }
@@ -143,12 +143,12 @@ namespace TG_Hat
             }
             switch (LED.twrRelay.relCol.colName)
             {
-                case "Not a LED":
+                case GSThat.cNotALED:
                     if (stat == 1)
                         return TG_Hat.Properties.Resources.NOTALED;
                     else
                         return TG_Hat.Properties.Resources.NOTALED_OFF;
-                case "Not in use":
+                case GSThat.cNotInUse:
                     return TG_Hat.Properties.Resources.NOTUSED;
                 case "Red":
                     if (stat == 1)
@@ -196,8 +196,8 @@ namespace TG_Hat
             Bitmap img1 = TG_Hat.Properties.Resources.G;
             float myRes = img1.HorizontalResolution;
             float myVRes = img1.VerticalResolution;
-            int myHeight = YPts[ST.numLEDsInTwr] + 450;
-            Bitmap newImage = new Bitmap(518, myHeight, PixelFormat.Format32bppArgb);
+            int myHeight = YPts[ST.numLEDsInTwr] + gHeight;
+            Bitmap newImage = new Bitmap(gWidth, myHeight, PixelFormat.Format32bppArgb);
             newImage.SetResolution(myRes, myVRes);
             Graphics g = Graphics.FromImage(newImage);
             for (int pos = ST.numLEDsInTwr; pos > 0; pos--)
@@ -207,7 +207,7 @@ namespace TG_Hat
                 LED.yPos = YPts[pos];
                 LED.posInTower = pos;
                 if (!LED.twrRelay.relVerbName.Equals("-")) {
-                    if (!LED.twrRelay.relCol.colName.Equals("Not in use"))
+                    if (!LED.twrRelay.relCol.colName.Equals(GSThat.cNotInUse))
                         ST.UsedRelNames.Add(LED.twrRelay.relName);
                 }
             }
@@ -236,8 +236,8 @@ namespace TG_Hat
             picBox.BackColor = this.BackColor = TransparencyKey = System.Drawing.Color.AliceBlue;
             Show();
 
-            this.Top = (int)ST.locXY.Y;
-            this.Left = (int)ST.locXY.X;
+            this.Top = ST.locXY.Y;
+            this.Left = ST.locXY.X;
             pbMinWidth = GSTgraph.cp(fMain, 25);
             pbMinHeight = (int)Math.Round( CalcHeightFromWidth(ST.numLEDsInTwr, pbMinWidth));
             fMain.Width = picBox.Width + (2 * aMargin);
@@ -301,7 +301,7 @@ namespace TG_Hat
             string S;
             try
             {
-                S = LANROREX.GetRegKey(Microsoft.Win32.Registry.CurrentUser, "SOFTWARE\\Sytefen\\EVDEFEN-Hat\\", "winPosTwr_" + ST.label);
+                S = LANROREX.GetRegKey(Microsoft.Win32.Registry.CurrentUser, "SOFTWARE\\Sytefen\\EVDEFEN-Hat\\", GSThat.cRegPosPrefixTwrMon + ST.label);
                 if (!string.IsNullOrEmpty(S))
                 {
                     string[] Sa = S.Split(new char[] { ','});
@@ -328,18 +328,18 @@ namespace TG_Hat
             for (int i = 0; i < arr.Length; i++)
             {
                 string val = arr[i];
-                if (val.StartsWith("winPosTwr_"))
+                if (val.StartsWith(GSThat.cRegPosPrefixTwrMon))
                 {
-                    val = val.Substring("winPosTwr_".Length);
+                    val = val.Substring(GSThat.cRegPosPrefixTwrMon.Length);
                     if (!lanrorexST.dTowerDefs.ContainsKey(val))       //if the label no longer is in the ini file we need to erase it else it will pile up
-                        LANROREX.DelRegKeyEntry(Microsoft.Win32.Registry.CurrentUser, "SOFTWARE\\Sytefen\\EVDEFEN-Hat\\", "winPosTwr_" + val);
+                        LANROREX.DelRegKeyEntry(Microsoft.Win32.Registry.CurrentUser, "SOFTWARE\\Sytefen\\EVDEFEN-Hat\\", GSThat.cRegPosPrefixTwrMon + val);
                 }
             }
         }
 
         private void frmTower_FormClosing(object sender, FormClosingEventArgs e)
         {
-            LANROREX.SetRegKey(Microsoft.Win32.Registry.CurrentUser, "SOFTWARE\\Sytefen\\EVDEFEN-Hat\\", "winPosTwr_" + ST.label, Top.ToString() + "," + Left.ToString() + "," + Width.ToString() + "," + Height.ToString());
+            LANROREX.SetRegKey(Microsoft.Win32.Registry.CurrentUser, "SOFTWARE\\Sytefen\\EVDEFEN-Hat\\", GSThat.cRegPosPrefixTwrMon + ST.label, Top.ToString() + "," + Left.ToString() + "," + Width.ToString() + "," + Height.ToString());
         }
 
         private void frmTower_Shown(object sender, EventArgs e)
@@ -356,7 +356,6 @@ namespace TG_Hat
         private static List<aTwrLED> GetTwrLEDsFromName(string relName)
         {
             List<aTwrLED> lst = new List<aTwrLED>();
-            lst.Clear();
             for (int pos = ST.numLEDsInTwr; pos > 0; pos--)
             {
                 aTwrLED LED = ST.LEDs[pos];
@@ -375,13 +374,13 @@ namespace TG_Hat
             while (LED.stat == 3)
             {
                 fMain.Invoke((MethodInvoker)delegate { RedrawOneLED(LED, 1); });
-                await Task.Delay((int)LED.twrRelay.relFlashmode.msON);
+                await Task.Delay(LED.twrRelay.relFlashmode.msON);
                 if (LED.stat != 3)
                     break;
                 fMain.Invoke((MethodInvoker)delegate { RedrawOneLED(LED, 0); });
                 if (LED.stat != 3)
                     break;
-                await Task.Delay((int)LED.twrRelay.relFlashmode.msOFF);
+                await Task.Delay(LED.twrRelay.relFlashmode.msOFF);
             };
         }
 
@@ -462,9 +461,8 @@ namespace TG_Hat
 
         private void mnuTowerInfo_Click(object sender, EventArgs e)
         {
-            string myTitle = "LED and Relay Status Info for " + LANROREX.quot(ST.label);
-            int exists = FindWindow(null,myTitle);
-            if (exists == 0)
+            int hWnd = FindWindow(null, infoWinTitle + LANROREX.quot(ST.label));
+            if (hWnd == 0)
             {
                 frmTwrInfo f = new frmTwrInfo(lanrorexHat, lanrorexST, ST.label);
                 f.Show();
@@ -472,14 +470,14 @@ namespace TG_Hat
             else
             {
                 // bring it to the front
-                SetForegroundWindow((IntPtr)exists);
+                SetForegroundWindow((IntPtr)hWnd);
             }
         }
 
         private void mnuShowLastLog_Click(object sender, EventArgs e)
         {
-            string fPath = lanrorexHat.iniClientInfo.ReadStr("LOGFILES", GSThat.cSvcName, null, 255, true);
-            string err = LANROREX.StartProgr(lanrorexHat.iniClientInfo.ReadStr("LOGVIEWER", "App", null, 255, true), LANROREX.quot(fPath), -2);
+            string fPath = lanrorexHat.iniClientInfo.ReadStr(GSThat.secLogFiles, GSThat.cSvcName, null, 255, true);
+            string err = LANROREX.StartProgr(lanrorexHat.iniClientInfo.ReadStr(GSThat.secLogViewer, "App", null, 255, true), LANROREX.quot(fPath), -2);
             if (!String.IsNullOrEmpty(err))
             {
                 MessageBox.Show(err, "Error", MessageBoxButtons.OK, MessageBoxIcon.Hand);
@@ -488,9 +486,8 @@ namespace TG_Hat
 
         private void mnuShowLastSensorStatus_Click(object sender, EventArgs e)
         {
-            string myTitle = "Last Sensor Status";
-            int exists = FindWindow(null, myTitle);
-            if (exists == 0)
+            int hWnd = FindWindow(null, GSThat.cLSSWinTitle);
+            if (hWnd == 0)
             {
                 frmSensStat f = new frmSensStat(lanrorexHat);
                 f.Show();
@@ -498,8 +495,8 @@ namespace TG_Hat
             else
             {
                 // bring it to the front and give it the focus
-                ShowWindow((IntPtr)exists, 1);     //make normal in case it was minimized
-                SetForegroundWindow((IntPtr)exists);
+                ShowWindow((IntPtr)hWnd, SW_SHOWNORMAL);     //make normal in case it was minimized
+                SetForegroundWindow((IntPtr)hWnd);
             }
         }
 
@@ -531,7 +528,7 @@ namespace TG_Hat
         {
             for (int cnt = 1; cnt <= lanrorexHat.devCount(); cnt++)
             {
-                string statusStr = lanrorexHat.iniClientInfo.ReadStr("STATUS_FOR_VIRTUALMODE", "Device#" + cnt.ToString(), null, 255, true);
+                string statusStr = lanrorexHat.iniClientInfo.ReadStr(GSThat.secStatForVirtual, "Device#" + cnt.ToString(), null, 255, true);
                 if (!String.IsNullOrEmpty(statusStr))
                 {
                     lanrorexHat.dDevices[cnt].currStatus = statusStr;
