@@ -26,7 +26,7 @@ namespace TG_Hat
 		/// Waits the given time, or less when the service is stopped. The cancellation arrives as
 		/// an AggregateException, is logged as info, and the token source is disposed.
 		/// </summary>
-		void WaitSecondsOrTrue(int pauseMilliseconds)
+		void WaitMillisecondsOrStop(int pauseMilliseconds)
 		{
 			try
 			{
@@ -128,7 +128,7 @@ namespace TG_Hat
 					lanrorexHat.SendWerDaToAllDevices();
 					//Loosely coupled: Windows RAISES INVENTORY messages, 
 					//      and doActionIfMsgFiredFromHat() RECEIVES and STORES a relay status - but doesn't know anything about other devices
-					WaitSecondsOrTrue(CheckEveryXMilliseconds);
+					WaitMillisecondsOrStop(CheckEveryXMilliseconds);
 				}
 			}
 
@@ -145,7 +145,7 @@ namespace TG_Hat
 
 			while (!stopping)
 			{
-				WaitSecondsOrTrue(CheckEveryXMilliseconds);
+				WaitMillisecondsOrStop(CheckEveryXMilliseconds);
 				if (!stopping)
 				{
 					// Action runs only when this value compares greater than the one seen on the
